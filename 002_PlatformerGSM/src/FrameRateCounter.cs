@@ -97,6 +97,7 @@ public class FrameRateCounter : DrawableGameComponent
 
 
         spriteBatch.Begin();
+        spriteBatch.DrawString(spriteFont, fps, new Vector2(10, GraphicsDevice.Viewport.Height - 30), Color.Red);
         spriteBatch.End();
 
     }

@@ -120,7 +120,7 @@ namespace MimeNex
          public Vector2 position; 
          public string publicSpriteName;
          public Vector2 spotPosition; 
-         protected Texture2D n; 
+         protected Texture2D spotTex; 
          protected float pauseTime; 
          protected float totalPauseTime; 
          protected float pauseTime2; 
@@ -132,8 +132,8 @@ namespace MimeNex
         public AnimationPlayer sprite;
         public Texture2D customChatIcon;
 
-        protected Animation o; 
-        protected Animation p;
+        protected Animation idleAni; 
+        protected Animation playingAni;
         protected Animation customAnimation;
                 
         protected PlatformerGSM.StageLocation placeOnStage = PlatformerGSM.StageLocation.ONPLATFORM;
@@ -1115,16 +1115,16 @@ namespace MimeNex
 
             // The collision box is 40% of the frame width wide and 80% of the frame width tall,
             // centred horizontally and sitting on the frame bottom. A 96 x 96 frame gives width
-            // 38, left 29, height 76 and top 20. The animation p must be assigned before this
+            // 38, left 29, height 76 and top 20. The animation playingAni must be assigned before this
             // runs.
-            int width = (int)(p.FrameWidth * 0.4);
-            int left = (p.FrameWidth - width) / 2;
-            int height = (int)(p.FrameWidth * 0.8);
-            int top = p.FrameHeight - height;
+            int width = (int)(playingAni.FrameWidth * 0.4);
+            int left = (playingAni.FrameWidth - width) / 2;
+            int height = (int)(playingAni.FrameWidth * 0.8);
+            int top = playingAni.FrameHeight - height;
             localBounds = new Rectangle(left, top, width, height);
            
             // spoilerWidth becomes the full frame width, replacing the default of 96.
-            spoilerWidth = p.FrameWidth;
+            spoilerWidth = playingAni.FrameWidth;
             
         }
 

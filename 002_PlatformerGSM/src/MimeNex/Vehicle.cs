@@ -184,7 +184,7 @@ namespace MimeNex
                         break;
 
                     case PlatformerGSM.Motion.TENTATIVE_SPAWN_SPOILER:
-                        riders.Add(thisStep.Who);
+                        riders.Add((NPC)thisStep.Who);
                         theScript.CompleteStep();
                         break;
 

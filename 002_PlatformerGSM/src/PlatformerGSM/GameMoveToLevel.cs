@@ -442,7 +442,7 @@ namespace PlatformerGSM
         {
             // WORLD_INTERVAL_TIME cancels out, so the result is pixels / speed. For example, 640
             // pixels at speed 160 gives 4.
-            return (pixelLengthOfTrip / (((float)walkSpeed) * MimeNex.MapList.WORLD_INTERVAL_TIME)) * MimeNex.MapList.WORLD_INTERVAL_TIME;
+            return (float)((pixelLengthOfTrip / (((float)walkSpeed) * MimeNex.MapList.WORLD_INTERVAL_TIME)) * MimeNex.MapList.WORLD_INTERVAL_TIME);
         }
         //calculate stairs
 
@@ -450,7 +450,7 @@ namespace PlatformerGSM
         {
             // Stair distance is stretched by 1.3 for the slope, so 490 pixels at 75 gives about
             // 8.49.
-            return (float)(pixelLengthOfTrip * 1.3) / (((float)stairSpeed) * MimeNex.MapList.WORLD_INTERVAL_TIME) * MimeNex.MapList.WORLD_INTERVAL_TIME;
+            return (float)((pixelLengthOfTrip * 1.3) / (((float)stairSpeed) * MimeNex.MapList.WORLD_INTERVAL_TIME) * MimeNex.MapList.WORLD_INTERVAL_TIME);
         }
     }
 }

@@ -749,7 +749,7 @@ namespace PlatformerGSM
 
                     // Press edge: click and rumble only where the world lets time change, the
                     // screen is active and time is left.
-                    if (speedUpOldState != speedUpNewState && speedUpNewState && currentWorldRules.timeBehavior != TimeBehavior.NORMAL && IsActive && TimeRemaining > TimeSpan.Zero)
+                    if (speedUpOldState != speedUpNewState && speedUpNewState && currentWorldRules.timeBehavior != TimeBehavior.NOLIMIT && IsActive && TimeRemaining > TimeSpan.Zero)
                     {
                         if (GAME_STATS.Rumble)
                         {
@@ -764,7 +764,7 @@ namespace PlatformerGSM
                         unClickFF.Play();
                         stopTheTape();
                     }
-                    else if (speedUpOldState != speedUpNewState && !speedUpNewState && (!IsActive || currentWorldRules.timeBehavior == TimeBehavior.NORMAL) && TimeRemaining > TimeSpan.Zero)
+                    else if (speedUpOldState != speedUpNewState && !speedUpNewState && (!IsActive || currentWorldRules.timeBehavior == TimeBehavior.NOLIMIT) && TimeRemaining > TimeSpan.Zero)
                     {
                         // Release where time can't be changed, or while inactive: stop the tapes
                         // and play the broken click.
@@ -780,7 +780,7 @@ namespace PlatformerGSM
 
                     // The trigger counts as pressed when it crosses 0.2 upward, and as released
                     // when it drops below 0.2 from above it.
-                    if (oldTriggerScale != triggerScale && oldTriggerScale < 0.2 && triggerScale >= .2 && IsActive && currentWorldRules.timeBehavior != TimeBehavior.NORMAL && TimeRemaining > TimeSpan.Zero)
+                    if (oldTriggerScale != triggerScale && oldTriggerScale < 0.2 && triggerScale >= .2 && IsActive && currentWorldRules.timeBehavior != TimeBehavior.NOLIMIT && TimeRemaining > TimeSpan.Zero)
                     {
 
                         if (GAME_STATS.Rumble)
@@ -795,7 +795,7 @@ namespace PlatformerGSM
                         unClickFF.Play();
                         stopTheTape();
                     }
-                    else if (oldTriggerScale != triggerScale && oldTriggerScale < .1 && (currentWorldRules.timeBehavior == TimeBehavior.NORMAL || !IsActive) && TimeRemaining > TimeSpan.Zero)
+                    else if (oldTriggerScale != triggerScale && oldTriggerScale < .1 && (currentWorldRules.timeBehavior == TimeBehavior.NOLIMIT || !IsActive) && TimeRemaining > TimeSpan.Zero)
                     {
                         // Any trigger movement starting under 0.1 where time can't be changed
                         // plays the broken click. The state check keeps it from restarting on
@@ -813,7 +813,7 @@ namespace PlatformerGSM
                     // The trigger takes priority over the shoulder button. From 0.2 up to 0.75 it
                     // gives speed 3 with the medium tape; 0.75 and above gives speed 5 with the
                     // fast tape.
-                    if (triggerScale > .2 && currentWorldRules.timeBehavior != TimeBehavior.NORMAL && IsActive && TimeRemaining > TimeSpan.Zero)
+                    if (triggerScale > .2 && currentWorldRules.timeBehavior != TimeBehavior.NOLIMIT && IsActive && TimeRemaining > TimeSpan.Zero)
                     {
 
                         if (triggerScale >= .2 && triggerScale < .75)
@@ -848,7 +848,7 @@ namespace PlatformerGSM
                         }
 
                     }
-                    else if (speedUpNewState && IsActive && currentWorldRules.timeBehavior != TimeBehavior.NORMAL && TimeRemaining > TimeSpan.Zero)
+                    else if (speedUpNewState && IsActive && currentWorldRules.timeBehavior != TimeBehavior.NOLIMIT && TimeRemaining > TimeSpan.Zero)
                     {
                         // Z or the shoulder button always gives the top speed, 5.
                         worldSpeed = 5;
@@ -871,9 +871,7 @@ namespace PlatformerGSM
                     }
                 }
 
-                // The map opens only when the level's rules set no OpenMap. In the trial worlds
-                // the button does nothing.
-                if (level.worldRules.OpenMap == null)
+                // In the trial worlds the map button does nothing.
                 {
                     if (input.IsDisplayMap(ControllingPlayer))
                     {

@@ -93,7 +93,7 @@ namespace PlatformerGSM
         /// <summary>
         /// Fills in the latest trial state.
         /// </summary>
-        public override void Update(TimeSpan gameTime, bool otherScreenHasFocus,
+        public override void Update(GameTime gameTime, bool otherScreenHasFocus,
                                                        bool coveredByOtherScreen)
         {
             base.Update(gameTime, otherScreenHasFocus, coveredByOtherScreen);

@@ -38,5 +38,14 @@ namespace PlatformerGSM
 
         // Tooltips.
         MimeNex.ToolTip characterToolTip;
+
+        /// <summary>
+        /// Sizes the schedule to the city's levels, as the other worlds do. The city's characters
+        /// and events are not part of this version, so every level's schedule stays empty.
+        /// </summary>
+        public MapSetCITYWORLDScript(ref MimeNex.CityMap theCity)
+        {
+            theScript = new MimeNex.Schedule(theCity.getNumLevels());
+        }
     }
 }
