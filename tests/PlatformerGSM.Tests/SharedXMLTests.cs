@@ -1,35 +1,40 @@
+using System;
 using System.IO;
 using System.Xml.Serialization;
-using SharedXML;
 using Xunit;
 
 namespace PlatformerGSM.Tests
 {
+    using SharedXML;
+
     public class SharedXMLTests
     {
         [Fact]
-        public void TestXMLRoundTripsThroughXmlSerializer()
+        public void CharacterSetWithScriptsRoundTripsThroughXmlSerializer()
         {
-            TestXML data = new TestXML();
-            data.newGuy.model = "MonsterB";
-            data.newGuy.myJob = Job.TRAIN;
-            data.newScript.theActionToTake = Motion.CLIMBSTAIRS;
-            data.newScript.whereToDoIt = 640;
+            XMLCharacterSet set = new XMLCharacterSet();
+            XMLCharacter guy = new XMLCharacter { model = "MonsterB", level = 3, myJob = Job.TRAIN, onGroundLevel = false };
+            guy.setOfActions.Add(new XMLScript { theActionToTake = Motion.CLIMBSTAIRS, whereToDoIt = 640 });
+            guy.setOfActions.Add(new XMLScript { theActionToTake = Motion.PLANTBOMB, howLongToDoIt = TimeSpan.FromSeconds(2) });
+            set.setOfCharacters.Add(guy);
+            set.setOfCharacters.Add(new XMLCharacter());
 
-            XmlSerializer serializer = new XmlSerializer(typeof(TestXML));
+            XmlSerializer serializer = new XmlSerializer(typeof(XMLCharacterSet));
             StringWriter writer = new StringWriter();
-            serializer.Serialize(writer, data);
-            TestXML back = (TestXML)serializer.Deserialize(new StringReader(writer.ToString()));
+            serializer.Serialize(writer, set);
+            XMLCharacterSet back = (XMLCharacterSet)serializer.Deserialize(new StringReader(writer.ToString()));
 
-            // The shared references are written out as separate elements: two characters with
-            // three actions each, read back as distinct objects.
             Assert.Equal(2, back.setOfCharacters.Count);
-            Assert.NotSame(back.setOfCharacters[0], back.setOfCharacters[1]);
-            Assert.Equal(3, back.setOfCharacters[1].setOfActions.Count);
-            Assert.Equal("MonsterB", back.setOfCharacters[1].model);
-            Assert.Equal(Job.TRAIN, back.newGuy.myJob);
-            Assert.Equal(Motion.CLIMBSTAIRS, back.setOfCharacters[0].setOfActions[2].theActionToTake);
-            Assert.Equal(640, back.newScript.whereToDoIt);
+            XMLCharacter read = back.setOfCharacters[0];
+            Assert.Equal("MonsterB", read.model);
+            Assert.Equal(3, read.level);
+            Assert.Equal(Job.TRAIN, read.myJob);
+            Assert.False(read.onGroundLevel);
+            Assert.Equal(2, read.setOfActions.Count);
+            Assert.Equal(Motion.CLIMBSTAIRS, read.setOfActions[0].theActionToTake);
+            Assert.Equal(640, read.setOfActions[0].whereToDoIt);
+            Assert.Equal(Motion.PLANTBOMB, read.setOfActions[1].theActionToTake);
+            Assert.Equal("MonsterA", back.setOfCharacters[1].model);
         }
     }
 }
