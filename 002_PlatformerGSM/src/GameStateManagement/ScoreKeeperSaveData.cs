@@ -89,8 +89,8 @@ namespace GameStateManagement
         }
 
         /// <summary>
-        /// The outer list is indexed by the world's int value. The keys must therefore be 0 to
-        /// Count-1: keys HUBWORLD and CITYWORLD give two lists, and index 3 then throws.
+        /// The outer list is indexed by the world's int value, so it grows to the highest world
+        /// given; worlds not given keep an empty list.
         /// </summary>
         public void createLevelList(Dictionary<PlatformerGSM.WorldMapConfiguration, List<bool>> maps)
         {
@@ -106,6 +106,7 @@ namespace GameStateManagement
                 // The counter restarts for each world, so LevelNum is the level's index within its
                 // own world.
                 int levelCounter = 0;
+                while (serializedLevelList.Count <= (int)worldVisited) serializedLevelList.Add(new List<WorldVisitStruct<int, bool, int>>());
                 foreach (bool booleanFlag in maps[worldVisited])
                 {
                     int worldInt = (int)worldVisited;
@@ -118,16 +119,15 @@ namespace GameStateManagement
         
         public void setLastLevelVisited(List<int> levelList)
         {
-            // This keeps the caller's list itself, so later changes to that list show up in the
-            // saved data.
-            this.serializedLastLevelVisited = levelList;
+            // A copy, so later changes to the caller's list don't reach a save still being written.
+            this.serializedLastLevelVisited = new List<int>(levelList);
         }
 
 
         public void setCheckpoints(List<int> checkpointList)
         {
-            // This keeps the caller's list itself, not a copy.
-            this.serializedCheckpointList = checkpointList;
+            // A copy, as for the last levels visited.
+            this.serializedCheckpointList = new List<int>(checkpointList);
         }
     }
 }
