@@ -1,9 +1,12 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using EasyStorage;
+using MimeNex;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using PlatformerGSM;
@@ -46,6 +49,8 @@ namespace PlatformerGSM.Tests
                             Directory.CreateDirectory(SaveRoot);
                             SaveDevice.RootFolder = SaveRoot;
                             game = new PlatformerGSMGame();
+                            // One Update per frame, so a press held for one frame is seen once.
+                            game.IsFixedTimeStep = false;
                             game.RunOneFrame();
                         }
                         result = action(game);
@@ -82,7 +87,7 @@ namespace PlatformerGSM.Tests
         {
             for (int i = 0; i < maxFrames; i++)
             {
-                T found = On(g => g.screenManager.GetScreens().OfType<T>().FirstOrDefault(s => s.IsActive));
+                T found = On(g => g.screenManager.GetScreens().OfType<T>().FirstOrDefault(s => s.IsActive && !s.IsExiting));
                 if (found != null)
                     return found;
                 Frames(1);
@@ -92,19 +97,70 @@ namespace PlatformerGSM.Tests
         }
 
         /// <summary>
-        /// A new press of the keys for player one, handed to the screen that has the input, as
-        /// the ScreenManager does; then one frame.
+        /// A private field of one of the game's objects, read as the game left it.
         /// </summary>
-        public static void Press(params Keys[] keys)
+        public static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        /// <summary>
+        /// The level the gameplay screen is playing.
+        /// </summary>
+        public static Level LevelOf(GameplayScreen screen)
+        {
+            return On(g => Field<Level>(screen, "level"));
+        }
+
+        /// <summary>
+        /// The main menu: through the demo the first time, as the game starts; later through the
+        /// loading screen, as the pause menu's quit goes, so the selection starts at the top.
+        /// </summary>
+        public static MainMenuScreen MainMenu()
+        {
+            bool leftTheDemo = false;
+            for (int i = 0; i < 4 && Screens().Any(s => s is GameplayScreen && !s.IsExiting && ((GameplayScreen)s).gameState == GAME_STATE.DEMO_MODE); i++)
+            {
+                WaitFor<GameplayScreen>();
+                Press(Keys.Enter);
+                leftTheDemo = true;
+            }
+            if (!leftTheDemo)
+                On(g =>
+                {
+                    if (g.screenManager.GetScreens().OfType<GameplayScreen>().Any())
+                        EventRouter.Publish(LevelEvent.player_quit, null);
+                    LoadingScreen.Load(g.screenManager, false, PlayerIndex.One, new BackgroundScreen(), new MainMenuScreen(false));
+                });
+            return WaitFor<MainMenuScreen>();
+        }
+
+        /// <summary>
+        /// The keyboard the game reads: MonoGame's own list of keys down, which SDL's key events
+        /// would fill (no window events are pumped when frames are run one by one).
+        /// </summary>
+        static List<Keys> KeysDown()
+        {
+            return (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        }
+
+        /// <summary>
+        /// Holds the keys down for the given frames, then lets go for one frame.
+        /// </summary>
+        public static void Hold(int frames, params Keys[] keys)
         {
             On(g =>
             {
-                InputState input = new InputState();
-                input.CurrentKeyboardStates[0] = new KeyboardState(keys);
-                GameScreen top = g.screenManager.GetScreens().Last(s => s.IsActive);
-                top.HandleInput(input, new GameTime());
+                KeysDown().AddRange(keys);
+                for (int i = 0; i < frames; i++) g.RunOneFrame();
+                KeysDown().Clear();
                 g.RunOneFrame();
             });
+        }
+
+        public static void Press(params Keys[] keys)
+        {
+            Hold(1, keys);
         }
     }
 }

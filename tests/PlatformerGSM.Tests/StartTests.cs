@@ -13,8 +13,8 @@ namespace PlatformerGSM.Tests
         {
             GameDriver.WaitFor<GameplayScreen>();
 
-            // First press signs the local profile in, the next leaves the demo.
-            for (int i = 0; i < 3 && GameDriver.Screens().OfType<GameplayScreen>().Any(s => s.IsActive); i++)
+            // The first press signs the local profile in, the next ones find it and leave the demo.
+            for (int i = 0; i < 3; i++)
                 GameDriver.Press(Keys.Enter);
 
             MainMenuScreen menu = GameDriver.WaitFor<MainMenuScreen>();

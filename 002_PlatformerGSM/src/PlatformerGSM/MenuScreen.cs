@@ -202,7 +202,8 @@ namespace PlatformerGSM
 
             Vector2 titlePosition = new Vector2(graphics.Viewport.Width / 2, 100);
             Vector2 titleOrigin = titleFont.MeasureString(menuTitle) / 2;
-            Color titleColor = new Color(237, 234, 217) * TransitionAlpha;
+            // Light over the darkened game for popups, dark over the menus' pale background.
+            Color titleColor = (IsPopup ? new Color(237, 234, 217) : new Color(75, 75, 75)) * TransitionAlpha;
 
             titlePosition.Y -= transitionOffset * 100;
 
