@@ -132,7 +132,10 @@ namespace PlatformerGSM.Tests
                         EventRouter.Publish(LevelEvent.player_quit, null);
                     LoadingScreen.Load(g.screenManager, false, PlayerIndex.One, new BackgroundScreen(), new MainMenuScreen(false));
                 });
-            return WaitFor<MainMenuScreen>();
+            MainMenuScreen menu = WaitFor<MainMenuScreen>();
+            // The menu's first frames prompt for the save device and take its answer.
+            Frames(2);
+            return menu;
         }
 
         /// <summary>

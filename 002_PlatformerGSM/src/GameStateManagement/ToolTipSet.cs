@@ -70,19 +70,18 @@ namespace GameStateManagement
 
 
         /// <summary>
-        /// Hide the tooltip queued to show next
+        /// Hide the tooltip showing
         /// </summary>
         public void hide()
         {
-            // Acts on the queued tooltip, not the current one.
-            theToolTips[toolTipToShow].hide();
+            theToolTips[toolTipShowing].hide();
         }
 
         public void clear()
         {
-            // Both indices keep their values. triggerNextTooltip wraps toolTipShowing back to 0 on
-            // its next call, and Update skips an out-of-range index.
+            // Both indices go back to the start, so the next tooltip added is the one shown.
             theToolTips.Clear();
+            toolTipShowing = toolTipToShow = 0;
         }
 
         /// <summary>

@@ -621,8 +621,7 @@ namespace MimeNex
                     bombs.Add(objectDropping);
                     break;
                 case (TypeOfObject.aGem):
-                    bombs.Add(objectDropping);
-                    tiles[tileX, tileY] = LoadGemTile(tileX, tileY);
+                    gems.Add(objectDropping);
                     break;
                 case (TypeOfObject.aMoneyBag):
                     // Money bags, bomb bags and any other type go to gems. Bombs go to bombs, the
@@ -792,9 +791,10 @@ namespace MimeNex
         public bool areStairsHere(Vector2 position)
         {
             //stops from accessing array of tile outside of bounds
-             if (position.X <= 0 || position.X >= pixelLevelWidth || position.Y >= pixelLevelHeight || position.Y <= 0)
+             if (position.X < Level.SCREENEDGE || position.X >= pixelLevelWidth - Level.SCREENEDGE || position.Y >= pixelLevelHeight || position.Y <= 0)
              {
-                // The pixel bounds keep the column index inside the grid.
+                // The pixel bounds keep the column and its neighbours on either side inside the
+                // grid.
                 return false;
              }
 
@@ -808,13 +808,13 @@ namespace MimeNex
                 {
                     return true;
                 }
-                else if (Math.Floor(position.Y / 48) <= Level.GROUNDLEVEL && tiles[(int)Math.Floor(position.X / Level.SCREENEDGE - 1), (int)Math.Floor(position.Y / 48) - 1].TileFormat == TileType.Stairs)
+                else if (Math.Floor(position.Y / 48) <= Level.groundHeight && tiles[(int)Math.Floor(position.X / Level.SCREENEDGE - 1), (int)Math.Floor(position.Y / 48) - 1].TileFormat == TileType.Stairs)
                 {
                     //move one tile to the left, and check
                     return true;
 
                 }
-                else if (Math.Floor(position.Y / 48) >= Level.SUBWAYLEVEL && tiles[(int)Math.Floor(position.X / Level.SCREENEDGE + 1), (int)Math.Floor(position.Y / 48) - 1].TileFormat == TileType.Stairs)
+                else if (Math.Floor(position.Y / 48) >= Level.subHeight && tiles[(int)Math.Floor(position.X / Level.SCREENEDGE + 1), (int)Math.Floor(position.Y / 48) - 1].TileFormat == TileType.Stairs)
                 {
                     // move one tile to the right, and check
                     return true;
@@ -1535,9 +1535,9 @@ namespace MimeNex
             // Reached for cells inside the grid, and for off-side columns below the subway row.
             // Off-side cells on row 7 or row 13 are walls and the rows above them are open: column
             // -1 on row 7 is Impassable, while rows 5 and 10 are Passable. The clamp turns a
-            // negative column into 0.
-            int doorX = (int)MathHelper.Clamp(x, 0, levelWidth);
-            int doorY = (int)MathHelper.Clamp(y, 0, Height);
+            // column off either side into the edge column.
+            int doorX = (int)MathHelper.Clamp(x, 0, levelWidth - 1);
+            int doorY = (int)MathHelper.Clamp(y, 0, Height - 1);
 
             return tiles[doorX, doorY].Collision;
         }
@@ -1768,8 +1768,7 @@ namespace MimeNex
                 }
                 else if (thisThingToDo.JobToDo == PlatformerGSM.Job.VEHICLE)
                 {
-                    // Vehicles arrive through TheNPC, the same field NPC jobs use.
-                    enemies.Add(thisThingToDo.TheNPC);
+                    enemies.Add(thisThingToDo.TheVehicle);
                 }
                 else if (thisThingToDo.JobToDo == PlatformerGSM.Job.OBSTACLE)
                 {

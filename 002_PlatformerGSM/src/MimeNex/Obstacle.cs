@@ -89,9 +89,9 @@ namespace MimeNex
         {
             fullSpriteSet = "Sprites/Obstacle/" + spriteSet;
             Texture2D initialTex = Level.Content.Load<Texture2D>(fullSpriteSet);
-            // This reads whatever type the obstacle holds when LoadContent runs. The switch below
-            // assigns the type only after the animations are built.
-            if(typeOfObstacle == ObstacleType.TRIGGERED_BARRICADE || typeOfObstacle == ObstacleType.EVENT_TRIGGER)
+            // The switch below assigns the type only after the animations are built, so the touch
+            // plate is known here by its sprite set.
+            if(typeOfObstacle == ObstacleType.TRIGGERED_BARRICADE || spriteSet == "eventTouchPlate")
             {
                 playingAni = new Animation(initialTex, .1f, true, initialTex.Width);
             }
@@ -810,13 +810,14 @@ namespace MimeNex
 
         /// <summary>
         /// This is for triggers that fire without the use button, such as touch plates. It fires
-        /// only when an event id is set.
+        /// only when an event id is set, and once, as Spoiler's version does.
         /// </summary>
-        public virtual void triggerNonClickedAction()
+        public override void triggerNonClickedAction()
         {
 
             if (sendingEventId > 0)
                 EventRouter.Publish(LevelEvent.eventFiring, this, sendingEventId);
+            hasBeenTriggered = true;
         }
 
         public void LaunchItem(FaceDirection sideToDropOn)

@@ -374,7 +374,7 @@ namespace MimeNex
 
             jumpingLocalBounds = new Rectangle(jumpCollisionLeftPosition, jumpCollisionTopPosition,
                                   jumpCollisionBoundaryWidth, jumpCollisionBoundaryHeight);
-            localBounds = normalLocalBounds;
+            localBounds = collisionBounds = normalLocalBounds;
 
 			// load sounds.
 			killedSound = Level.Content.Load

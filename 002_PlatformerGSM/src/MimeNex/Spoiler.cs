@@ -971,9 +971,6 @@ namespace MimeNex
             {
                 if (boundsRectangle.Intersects(otherObject))
                 {
-                    // Any overlap marks the spoiler as triggered, which stops later event triggers
-                    // in RanInTo.
-                    hasBeenTriggered = true;
                     return true;
                 }
             }

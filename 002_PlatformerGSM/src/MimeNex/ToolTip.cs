@@ -68,11 +68,7 @@ namespace MimeNex
 
     protected string spritePath = "Default";
 
-    /// <summary>
-    /// This field is static, so all tooltips share it. Whichever tooltip called LoadToolTip last
-    /// decides the sound that every tooltip publishes.
-    /// </summary>
-    protected static string toolTipSound;
+    protected string toolTipSound;
     protected float tooltipScale;
 
     public TOOLTIP_DIRECTION tooltipDirection = TOOLTIP_DIRECTION.DEFAULT;
@@ -110,8 +106,6 @@ namespace MimeNex
     {
       blankToolTip = true;
       currentState = TOOLTIPSTATE.HIDING;
-
-      LoadToolTip(spritePath);
     }
 
     public ToolTip(TimeSpan durationToPlay, string tipText, TOOLTIPTYPE type, TOOLTIPTRIGGER trigger, Level level, string NPCName, string texturePath, TOOLTIP_DIRECTION direction)

@@ -212,6 +212,7 @@ namespace MimeNex
                         {
                             riders[0].position.X = getFrontDoor();
                             Level.DropSpoilerAt(riders[0]);
+                            riders.RemoveAt(0);
                         }
                         theScript.CompleteStep();
                         break;

@@ -24,15 +24,15 @@ namespace PlatformerGSM
         }
         
         /// <summary>
-        /// The new list holds the same Collectible references, so changing an item through either
-        /// list changes it in both.
+        /// The new list holds a Clone of each item, so changing an item through either list leaves
+        /// the other alone.
         /// </summary>
         public static List<Collectible> CloneList(List<Collectible> source)
         {
             List<Collectible> returnValue = new List<Collectible>();
             foreach (Collectible item in source)
             {
-                returnValue.Add(item);
+                returnValue.Add(Clone(item));
             }
             return returnValue;
         }

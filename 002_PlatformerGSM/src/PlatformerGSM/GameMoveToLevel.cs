@@ -238,7 +238,7 @@ namespace PlatformerGSM
         public static void checkPreviousStates(ref MimeNex.Spoiler previousScreenSpoiler, ref MimeNex.Spoiler newSpoiler)
         {
             // Every matching action in the previous script is applied in order, so the last talk
-            // action wins. Both stair motions place the spoiler at SUBWAYLEVEL.
+            // action wins. Descending places the spoiler at SUBWAYLEVEL, climbing at GROUNDLEVEL.
             foreach (MimeNex.ScriptAction action in previousScreenSpoiler.theScript.theActionsToTake)
             {
                 switch (action.WhatToDo)
@@ -246,7 +246,7 @@ namespace PlatformerGSM
                     case Motion.DESCENDSTAIRS: newSpoiler.position.Y = MimeNex.Level.SUBWAYLEVEL;
                         break;
 
-                    case Motion.CLIMBSTAIRS: newSpoiler.position.Y = MimeNex.Level.SUBWAYLEVEL;
+                    case Motion.CLIMBSTAIRS: newSpoiler.position.Y = MimeNex.Level.GROUNDLEVEL;
                         break;
                     case Motion.TALK_LEFT: newSpoiler.talkingLeft = true;
                         break;

@@ -1304,7 +1304,7 @@ namespace PlatformerGSM
         {
             List<string> infoList = (List<string>)evt.Data[0];
             // Elements 0 and 1 are passed to stopSound, and element 2 is read as the level number.
-            if (infoList.Count > 1 && Int32.Parse(infoList[2]) == level.levelNumber)
+            if (infoList.Count > 2 && Int32.Parse(infoList[2]) == level.levelNumber)
             {
                 soundManager.stopSound(infoList[0], infoList[1]);
             }

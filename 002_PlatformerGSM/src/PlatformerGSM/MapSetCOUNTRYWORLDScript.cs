@@ -992,9 +992,7 @@ namespace PlatformerGSM
             ibresReaction.AddAction(new ScriptAction(Motion.PUBLISH_TRIGGER, 3030112));
             ibresReaction.AddAction(new ScriptAction(Motion.IDLE));
             ibresReaction.AddAction(new ScriptAction(Motion.WAIT, new TimeSpan(0, 0, 1)));
-            // CHANGE_PLACE_ON_STAGE takes a raw 2 here, where the other calls pass a StageLocation
-            // name.
-            ibresReaction.AddAction(new ScriptAction(Motion.CHANGE_PLACE_ON_STAGE, 2));
+            ibresReaction.AddAction(new ScriptAction(Motion.CHANGE_PLACE_ON_STAGE, StageLocation.BEHIND_VEHICLES));
             ibresReaction.AddAction(new ScriptAction(Motion.MOVETO, new Vector2(256, Level.GROUNDLEVEL)));
             ibresReaction.AddAction(new ScriptAction(Motion.DISAPPEAR));
             ibresReaction.AddAction(new ScriptAction(Motion.PUBLISH_TRIGGER, 30301102));

@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using GameStateManagement;
+using MimeNex;
+using Xunit;
+
+namespace PlatformerGSM.Tests
+{
+    /// <summary>
+    /// The slips of issue 7, each group through the game's own classes on a small level of its
+    /// own: ground row 7, subway row 13, a floor row 14 below it, and stairs tops ('S') on rows
+    /// 6, 8 and 12.
+    /// </summary>
+    [Collection("game")]
+    public class SlipTests
+    {
+        static readonly string[] Rows =
+        {
+            "....................", "....................", "....................", "....................",
+            "....................", "....................", "..........S.........", "####################",
+            "..S.................", "....................", "....................", "....................",
+            "........S...s.......", "####################", "####################",
+        };
+
+        static SlipTests()
+        {
+            string folder = Path.Combine(AppContext.BaseDirectory, "Content", "Levels", "SlipTests");
+            Directory.CreateDirectory(folder);
+            File.WriteAllLines(Path.Combine(folder, "0.txt"), Rows);
+            File.WriteAllLines(Path.Combine(folder, "1.txt"), Rows);
+        }
+
+        static Level NewLevel(PlatformerGSMGame g)
+        {
+            return new Level(g.Services, "SlipTests", 0, false, WorldMapConfiguration.HUBWORLD, new Rectangle(0, 0, 1280, 720), PlayerIndex.One);
+        }
+
+        /// <summary>Counts the eventFiring events a sender publishes while the action runs.</summary>
+        static int Firings(object sender, Action action)
+        {
+            int count = 0;
+            EventRouter.Handler h = e => { if (e.Sender == sender) count++; };
+            EventRouter.Subscribe(LevelEvent.eventFiring, h);
+            try { action(); }
+            finally { EventRouter.Unsubscribe(LevelEvent.eventFiring, h); }
+            return count;
+        }
+
+        // Items 2, 3, 4: the player at the edge of a touch plate sets it off; a plate with no
+        // event id stays silent.
+        [Fact]
+        public void TouchPlateFiresForThePlayerOnItOnlyWithAnId()
+        {
+            GameDriver.On(g =>
+            {
+                Level level = NewLevel(g);
+                Obstacle plate = new Obstacle(level, new Vector2(640, Level.GROUNDLEVEL), "eventTouchPlate");
+                plate.setEventNoClickTrigger(7001);
+                Obstacle silent = new Obstacle(level, new Vector2(640, Level.GROUNDLEVEL), "eventTouchPlate");
+                silent.setEventNoClickTrigger(0);
+                level.PlayerLocation = new Vector2(605, Level.GROUNDLEVEL);
+
+                Assert.Equal(1, Firings(plate, () => plate.RanInTo(level.Player)));
+                Assert.Equal(0, Firings(silent, () => silent.RanInTo(level.Player)));
+            });
+        }
+
+        // Items 1, 15, 16: a vehicle scheduled as a VEHICLE job is found on its cell, stays
+        // triggerable after that lookup, and lets each rider off once.
+        [Fact]
+        public void ScheduledVehicleIsFoundStaysTriggerableAndDropsEachRider()
+        {
+            GameDriver.On(g =>
+            {
+                Level level = NewLevel(g);
+                Vehicle van = new Vehicle(level, new Vector2(640, Level.GROUNDLEVEL), "AVan", false, 200f, new GameScript(), TimeSpan.Zero);
+                van.setEventNoClickTrigger(7002);
+                level.DoTheJob(new List<Todo> { new Todo(TimeSpan.Zero, 0, Job.VEHICLE, van) });
+
+                Assert.Same(van, level.vehicleHere(10, 6));
+                level.PlayerLocation = new Vector2(640, Level.GROUNDLEVEL);
+                Assert.Equal(1, Firings(van, () => van.RanInTo(level.Player)));
+
+                van.riders.Add(new NPC(level, van.Position, "Ghost", new GameScript(), TimeSpan.Zero));
+                van.riders.Add(new NPC(level, van.Position, "Ghost", new GameScript(), TimeSpan.Zero));
+                van.theScript = new GameScript(new List<ScriptAction> { new ScriptAction(Motion.TENTATIVE_REMOVE_SPOILER), new ScriptAction(Motion.TENTATIVE_REMOVE_SPOILER) });
+                van.Update(0.01f);
+                van.Update(0.01f);
+                Assert.Empty(van.riders);
+            });
+        }
+
+        // Items 7, 8, 9, 10: tile lookups stay inside the grid and read the rows they mean; a
+        // dropped gem is picked up once, as itself.
+        [Fact]
+        public void LevelLookupsUseTheirRowsAndStayInsideTheGrid()
+        {
+            GameDriver.On(g =>
+            {
+                Level level = NewLevel(g);
+
+                Assert.False(level.areStairsHere(new Vector2(10, Level.GROUNDLEVEL)));
+                Assert.False(level.areStairsHere(new Vector2(20 * 64 - 10, Level.SUBWAYLEVEL + 10)));
+                Assert.True(level.areStairsHere(new Vector2(7 * 64 + 10, Level.SUBWAYLEVEL + 10)));
+                Assert.False(level.areStairsHere(new Vector2(3 * 64 + 10, 9 * 48 + 10)));
+
+                Assert.Equal(TileCollision.Impassable, level.GetCollision(level.Width, 14));
+
+                Collectible gem = new Collectible(level, Vector2.Zero, TypeOfObject.aGem);
+                level.DropObjectAt(5, 5, gem);
+                Assert.Same(gem, level.GetObjectAt(5, 5, null));
+                Assert.Null(level.GetObjectAt(5, 5, null));
+            });
+        }
+
+        // Items 6, 11: a spoiler carried on to the next level holds its own copy of its items and,
+        // having climbed the stairs, comes in on the ground row.
+        [Fact]
+        public void SpoilerMovedToTheNextLevelKeepsItsRowAndCopiesItsItems()
+        {
+            GameDriver.On(g =>
+            {
+                CityMap city = new CityMap(g.Services, 2, "SlipTests", null, WorldMapConfiguration.HUBWORLD, false, new Rectangle(0, 0, 1280, 720), PlayerIndex.One);
+                Schedule schedule = new Schedule(2);
+                NPC walker = new NPC(city.setOfLevels[0], new Vector2(600, Level.SUBWAYLEVEL), "Ghost", 150f,
+                    new GameScript(new List<ScriptAction> { new ScriptAction(Motion.CLIMBSTAIRS), new ScriptAction(Motion.MOVETO, new Vector2(1400, Level.GROUNDLEVEL)) }), TimeSpan.Zero);
+                Collectible mail = new Collectible(city.setOfLevels[0], Vector2.Zero, TypeOfObject.mail);
+                mail.SerialNumber = "slip";
+                walker.objectHolding.Add(mail);
+
+                Spoiler moved = GameMoveToLevel.MoveToLevel(ref schedule, ref city, 1, new Vector2(600, Level.GROUNDLEVEL), 150f, walker);
+
+                Assert.Equal(Level.GROUNDLEVEL, moved.Position.Y);
+                Assert.Equal("slip", moved.objectHolding.Single().SerialNumber);
+                Assert.NotSame(mail, moved.objectHolding.Single());
+            });
+        }
+
+        // Item 5: Michael Ibres's delivery moves him behind the vehicles. Building the world
+        // subscribes its levels and people to the router; the router is put back as it was after.
+        [Fact]
+        public void CountryWorldIbresGoesBehindTheVehicles()
+        {
+            GameDriver.On(g =>
+            {
+                var router = (Dictionary<string, Delegate>)typeof(EventRouter).GetField("handlers", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+                var saved = new Dictionary<string, Delegate>(router);
+                try
+                {
+                    CityMap city = new CityMap(g.Services, 7, "COUNTRYWORLD", null, WorldMapConfiguration.COUNTRYWORLD, false, new Rectangle(0, 0, 1280, 720), PlayerIndex.One);
+                    Schedule schedule = new MapSetCOUNTRYWORLDScript(ref city).theScript;
+                    NPC ibres = schedule.LevelSchedules[3].Values.SelectMany(t => t).Select(t => t.TheNPC).First(n => n != null && n.Name == "Michael Ibres");
+
+                    ScriptAction step = ibres.theTriggeredScripts[3030110].theActionsToTake.Single(a => a.WhatToDo == Motion.CHANGE_PLACE_ON_STAGE);
+                    Assert.Equal(StageLocation.BEHIND_VEHICLES, step.PlaceOnStage);
+                }
+                finally
+                {
+                    router.Clear();
+                    foreach (var kv in saved) router[kv.Key] = kv.Value;
+                }
+            });
+        }
+
+        // Items 12, 13, 14: a tooltip set hides the tip showing and can show again after a
+        // clear; each tooltip plays its own sound; the blank tooltip of the purchase popup works.
+        [Fact]
+        public void TooltipsHideShowAndSoundAsTheirOwn()
+        {
+            GameDriver.On(g =>
+            {
+                Level level = NewLevel(g);
+                Func<TOOLTIPTYPE, TOOLTIPTRIGGER, string, ToolTip> tip = (type, trigger, path) =>
+                    new ToolTip(TimeSpan.FromSeconds(5), "tip", type, trigger, level, "Slip", path, TOOLTIP_DIRECTION.DEFAULT);
+                ToolTip news = tip(TOOLTIPTYPE.NEWS, TOOLTIPTRIGGER.PROXIMITY_STARTED, "News/0");
+                ToolTipSet set = new ToolTipSet(level.Content);
+                set.add(tip(TOOLTIPTYPE.PERSONAL, TOOLTIPTRIGGER.CLICKED, "Default"));
+                set.add(tip(TOOLTIPTYPE.PERSONAL, TOOLTIPTRIGGER.CLICKED, "Default"));
+
+                List<string> sounds = new List<string>();
+                EventRouter.Handler h = e => { if (e.Sender == news) sounds.Add(((List<string>)e.Data[0])[0]); };
+                EventRouter.Subscribe(LevelEvent.playSound, h);
+                news.Display();
+                news.Update(0.01f, Vector2.Zero);
+                EventRouter.Unsubscribe(LevelEvent.playSound, h);
+                Assert.Equal(new[] { "newsalert" }, sounds);
+
+                set.triggerNextTooltip(true);
+                set.hide();
+                Assert.False(set.IsShowing());
+                set.triggerNextTooltip(true);
+                set.clear();
+                set.add(news);
+                using (SpriteBatch batch = new SpriteBatch(g.GraphicsDevice))
+                {
+                    batch.Begin();
+                    set.Draw(TimeSpan.Zero, TimeSpan.Zero, batch, new Vector2(300, 300), 96, false, 0.5f);
+                    batch.End();
+                }
+
+                ToolTip blank = new ToolTip();
+                TooltipScreen popup = new TooltipScreen(blank, "You do not have the permissions to purchase this game.", blank.SpritePath);
+                g.screenManager.AddScreen(popup, PlayerIndex.One);
+                try
+                {
+                    g.RunOneFrame();
+                    Assert.Contains(popup, g.screenManager.GetScreens());
+                }
+                finally { g.screenManager.RemoveScreen(popup); }
+            });
+        }
+    }
+}
