@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -83,9 +84,11 @@ namespace PlatformerGSM.Tests
         /// <summary>
         /// Runs frames until a screen of type T is active and takes input, or fails.
         /// </summary>
-        public static T WaitFor<T>(int maxFrames = 600) where T : GameScreen
+        public static T WaitFor<T>() where T : GameScreen
         {
-            for (int i = 0; i < maxFrames; i++)
+            // Screens fade by real time, so the wait is in seconds, not frames.
+            Stopwatch waited = Stopwatch.StartNew();
+            while (waited.Elapsed < TimeSpan.FromSeconds(30))
             {
                 T found = On(g => g.screenManager.GetScreens().OfType<T>().FirstOrDefault(s => s.IsActive && !s.IsExiting));
                 if (found != null)

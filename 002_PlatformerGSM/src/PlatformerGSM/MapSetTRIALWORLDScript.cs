@@ -148,7 +148,7 @@ namespace PlatformerGSM
                     // on levels 0, 2, 3, 4 and 5 that listen for MESSAGE_FOR_YOUR_FIRST_RESET
                     // depend on this level 1 action to raise it.
                     addInCharacter.theScript.AddAction(new ScriptAction(Motion.ADD_A_TRIGGER_TO_FIRE_BY_PLAYER_FIRST_RESET,
-                        WorldMapConfiguration.TRAININGWORLD,(int)TRAINING_EVENTS.MESSAGE_FOR_YOUR_FIRST_RESET));
+                        WorldMapConfiguration.TRIALWORLD,(int)TRAINING_EVENTS.MESSAGE_FOR_YOUR_FIRST_RESET));
                     addInCharacter.theScript.AddAction(new ScriptAction(Motion.WAIT, TimeSpan.FromMinutes(5)));
 
                     // Event for surprising the player who should know this instructions from earlier.
