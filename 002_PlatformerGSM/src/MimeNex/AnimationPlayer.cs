@@ -222,7 +222,7 @@ namespace MimeNex
             // Draw the current frame.
 
             spriteBatch.Draw(Animation.Texture, position, source, Color.White * opacity,
-                0.0f, Origin, scale, spriteEffects, drawDepth);
+                0.0f, new Vector2(frameWidth / 2f, frameHeight), scale, spriteEffects, drawDepth);
         }
 
     }
