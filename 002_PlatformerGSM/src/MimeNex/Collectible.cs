@@ -540,8 +540,9 @@ namespace MimeNex
         /// </summary>
         public void addToTrash(Collectible droppedObject) {
 
-            // A bomb makes the can a bomb can that can be picked up. Garbage makes it a full can
-            // that can't. Any other dropped kind changes nothing and is not stored.
+            // A bomb makes the can a bomb can that can be picked up. Garbage makes a plain can a
+            // full can that can't, and leaves a can that holds a bomb as it is. Any other dropped
+            // kind changes nothing and is not stored.
             switch (droppedObject.typeOfObject) {
                 case TypeOfObject.aBomb:
             TheObjectType = TypeOfObject.aTrashCanWithBomb;
@@ -552,6 +553,8 @@ namespace MimeNex
             contents = droppedObject;
                     break;
                 case TypeOfObject.garbage:
+                    if (typeOfObject == TypeOfObject.aTrashCanWithBomb)
+                        break;
                     TheObjectType = TypeOfObject.aTrashCan;
                     texture = textureFull;
                     isObtainable = false;
