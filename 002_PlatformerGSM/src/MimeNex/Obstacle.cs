@@ -29,6 +29,7 @@ namespace MimeNex
 
         private int doorHeight = 0, doorWidth = 0;
         public int keypadPassword = 123;
+        private bool awaitingKeypadCode = false;
 
         private int doorLevelDestination = 0;
         private WorldMapConfiguration doorLinkDestination = 0;
@@ -226,8 +227,8 @@ namespace MimeNex
                     toolTipButton = Level.Content.Load<Texture2D>("Sprites/ButtonIcon");
                     numTimesCanBeTriggered = 999;
                     typeOfObstacle = ObstacleType.GROW_OBJECT;
-                    // The grow objects start fully risen (progress at target, zero rate), so they
-                    // appear at full height until something changes the target.
+                    // The grow objects start fully sunk (progress at target, zero rate), so they
+                    // sit a whole frame below their position until something grows them.
                     origin = new Vector2(sprite.frameWidth / 2, sprite.frameHeight / 2);
                     triggeredSound = "obstacle_mummy";
                     agro = false;
@@ -266,8 +267,8 @@ namespace MimeNex
                     numTimesCanBeTriggered = 999;
                     typeOfObstacle = ObstacleType.KEYPAD;
                     origin = new Vector2(playingAni.FrameWidth, playingAni.FrameHeight - 90);
-                    // Each keypad subscribes to the popup's return code, so every keypad with a
-                    // matching result fires its own event.
+                    // Each keypad subscribes to the popup's return code, and only the keypad that
+                    // opened the popup fires its event.
                     EventRouter.Subscribe(LevelEvent.openGUIReturnCode, new EventRouter.Handler(CheckKeypadReturnCode));
                     toggledAnimation = idleAni;
                     break;
@@ -641,6 +642,9 @@ namespace MimeNex
         /// </summary>
         public void CheckKeypadReturnCode(EventRouter.Event evt)
         {
+            if (!awaitingKeypadCode)
+                return;
+            awaitingKeypadCode = false;
             if ((bool)evt.Data[0])
                 EventRouter.Publish(LevelEvent.eventFiring, this, sendingEventId);
         }
@@ -749,6 +753,7 @@ namespace MimeNex
                     List<int> stuff = new List<int>();
                     stuff.Add(2);
                     stuff.Add(keypadPassword);
+                    awaitingKeypadCode = true;
                     EventRouter.Publish(LevelEvent.openGUIPopup, this, stuff);
                 }
                 else if (typeOfObstacle == ObstacleType.MYSTERY_BOX)
@@ -1180,9 +1185,9 @@ namespace MimeNex
                         sprite.PlayAnimation(toggledAnimation);
                     else
                         sprite.PlayAnimation(idleAni);
-                    // The vertical draw offset scales with the Y position itself. At Y 400 and
-                    // riseProgress 1 the sprite draws 200 pixels lower.
-                    sprite.Draw(gameTime, elapsedTime, spriteBatch, new Vector2(position.X, position.Y + (position.Y * riseProgress / 2)), flip, Spoiler.getStageLocation(placeOnStage) - 0.02f);
+                    // The sprite sinks by riseProgress of its frame height: at 0, fully grown, it
+                    // draws at its position; at 1 a whole frame lower.
+                    sprite.Draw(gameTime, elapsedTime, spriteBatch, new Vector2(position.X, position.Y + (sprite.Animation.FrameHeight * riseProgress)), flip, Spoiler.getStageLocation(placeOnStage) - 0.02f);
                     DrawTooltipsForObstacles(gameTime, elapsedTime, spriteBatch);
                     break;
 
