@@ -848,9 +848,10 @@ namespace MimeNex
             eventID.Add(listeningID);
             eventReaction.Add(whatToDoWhenTriggered);
 
-            // Ids and reactions are kept in parallel lists at matching indexes. Each call also
-            // subscribes the handler again.
-            EventRouter.Subscribe(PlatformerGSM.LevelEvent.eventFiring, this.processEventAction);
+            // Ids and reactions are kept in parallel lists at matching indexes. The handler is
+            // subscribed once, with the first listener.
+            if (eventID.Count == 1)
+                EventRouter.Subscribe(PlatformerGSM.LevelEvent.eventFiring, this.processEventAction);
         }
 
         public virtual void processEventAction(EventRouter.Event evt)
