@@ -213,6 +213,12 @@ namespace MimeNex
       }
       // this calculates the remaining amount of time
       timeOfTrip = whenToBeThere.TotalSeconds - gameTime.TotalSeconds;
+      if (timeOfTrip <= 0)
+      {
+        // No time left: cover the rest of the trip this frame.
+        trainSpeed = pixelLengthOfTrip;
+        return trainSpeed;
+      }
 
       // This determines the speed that the train should be at
       trainSpeed = pixelLengthOfTrip / timeOfTrip;
