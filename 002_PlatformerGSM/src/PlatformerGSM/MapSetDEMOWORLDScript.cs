@@ -330,6 +330,7 @@ namespace PlatformerGSM
             // After pauses of 10 and 55 seconds this NPC leaves off the right edge. It enters
             // after 25 seconds, at 100 speed.
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.MOVETO, new Vector2(theDemo.setOfLevels[mapToStartOn].pixelLevelWidth + addInCharacter.spoilerWidth, (float)Level.SUBWAYLEVEL)));
+            theScript.AddTodo(new Todo(addInCharacter.startTime, mapToStartOn, Job.NPC, addInCharacter));
 
 
             tempActions = new List<ScriptAction>();
