@@ -499,6 +499,7 @@ namespace PlatformerGSM
             reaction6.AddAction(new ScriptAction(Motion.TOOLTIP_SHOW, new ToolTip(TimeSpan.FromSeconds(10), tip, TOOLTIPTYPE.FULL_PAGE, TOOLTIPTRIGGER.IMMEDIATE, theHub.setOfLevels[currentLevel], "Ghost", "News/0", TOOLTIP_DIRECTION.DEFAULT)));
             addInCharacter.AddReactionToEvent((int)TRAINING_EVENTS.MESSAGE_FOR_YOUR_FIRST_RESET, reaction6);
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.TOOLTIP_SHOW, theTip));
+            theScript.AddTodo(new Todo(addInCharacter.startTime, currentLevel, Job.NPC, addInCharacter));
 
 
             //
@@ -858,6 +859,8 @@ namespace PlatformerGSM
             addInCharacter.Name = characterName;
             theTip = new ToolTip(TimeSpan.FromSeconds(10), "ATTENTION: Just let time run out.\nYou can't die.\nIt's a miracle really."
                 , TOOLTIPTYPE.NEWS, TOOLTIPTRIGGER.PROXIMITY_STARTED, theHub.setOfLevels[currentLevel], addInCharacter.Name, "News/0", TOOLTIP_DIRECTION.DEFAULT);
+            addInCharacter.theScript.AddAction(new ScriptAction(Motion.TOOLTIP_SHOW, theTip));
+            theScript.AddTodo(new Todo(addInCharacter.startTime, currentLevel, Job.NPC, addInCharacter));
             addInObstacle = new Obstacle(theHub.setOfLevels[currentLevel], new Vector2(1024, Level.GROUNDLEVEL), "eventTouchPlate");
             // This second plate reuses 21402 rather than a new id. It shuts the same doors as the
             // first plate, not just the one at column 14.
@@ -908,8 +911,7 @@ namespace PlatformerGSM
                 , TOOLTIPTYPE.NEWS, TOOLTIPTRIGGER.PROXIMITY_STARTED, theHub.setOfLevels[currentLevel], addInCharacter.Name, "News/0", TOOLTIP_DIRECTION.DEFAULT);
 
 
-            // The news tip built above is not attached to this ghost. Only the first-reset
-            // reaction gives it something to display.
+            addInCharacter.theScript.AddAction(new ScriptAction(Motion.TOOLTIP_SHOW, theTip));
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.IDLE));
             GameScript reaction8 = new GameScript();
             reaction8.AddAction(new ScriptAction(Motion.TOOLTIP_CLEAR));
