@@ -202,6 +202,14 @@ namespace PlatformerGSM.Tests
             Go(g, 1);
             Put(g, 128, Subway);
             Assert.Contains("Reliving the same day", Tip());
+
+            // The ghost at the fire barricade of level 2 tells of the barricade.
+            Close();
+            Go(g, 2);
+            Put(g, 1088, Subway);
+            Frames(10);
+            Assert.True(On(_ => Field<List<Spoiler>>(L(g), "enemies").Any(e => e.spoilersTooltips.ToolTipCount > 0
+                && e.spoilersTooltips.IsShowing() && Field<List<ToolTip>>(e.spoilersTooltips, "theToolTips").Any(t => t.tooltipText.Contains("fire barricade")))));
         }
 
         [Fact]

@@ -542,6 +542,8 @@ namespace PlatformerGSM
                     addInCharacter.theScript.AddAction(new ScriptAction(Motion.TOOLTIP_SHOW, theToolTip));
 
 
+                    theScript.AddTodo(new Todo(addInCharacter.startTime, i, Job.NPC, addInCharacter));
+
                     addInCharacter = new NPC(theHub.setOfLevels[i],
                         new Vector2(1088, Level.GROUNDLEVEL),
                         "Ghost", 150, new GameScript(new List<ScriptAction>()), TimeSpan.FromSeconds(0));
@@ -945,6 +947,8 @@ namespace PlatformerGSM
                     ToolTip theToolTip = new ToolTip(TimeSpan.FromSeconds(10), "ATTENTION: Just let time run out.\nYou can't die.\nIt's a miracle really.",
                         TOOLTIPTYPE.NEWS, TOOLTIPTRIGGER.PROXIMITY_STARTED, theHub.setOfLevels[i], addInCharacter.Name, "News/0",
                         TOOLTIP_DIRECTION.DEFAULT);
+                    addInCharacter.theScript.AddAction(new ScriptAction(Motion.TOOLTIP_SHOW, theToolTip));
+                    theScript.AddTodo(new Todo(addInCharacter.startTime, i, Job.NPC, addInCharacter));
 
                     addInObstacle = new Obstacle(theHub.setOfLevels[i],
                         new Vector2(1024, Level.GROUNDLEVEL),
@@ -1014,6 +1018,7 @@ namespace PlatformerGSM
                     addInCharacter.Name = characterName;
                     theToolTip = new ToolTip(TimeSpan.FromSeconds(10), "Attention: Allowing time to expire\ncan be used to your advantage.",
                         TOOLTIPTYPE.NEWS, TOOLTIPTRIGGER.PROXIMITY_STARTED, theHub.setOfLevels[i], addInCharacter.Name, "News/0", TOOLTIP_DIRECTION.DEFAULT);
+                    addInCharacter.theScript.AddAction(new ScriptAction(Motion.TOOLTIP_SHOW, theToolTip));
 
                     GameScript fireOnce1 = new GameScript();
                         // The idle action goes on the ghost's own script, not on fireOnce1.
