@@ -328,10 +328,10 @@ namespace PlatformerGSM
 
             whiteout.Begin();
 
-            // The same black tint as FadeBackBufferToBlack, drawn through the separate batch. An
-            // alpha of 0.5 darkens the viewport by half.
+            // A white tint, drawn through the separate batch. An alpha of 0.5 lightens the
+            // viewport by half.
             whiteout.Draw(blankTexture, new Rectangle(0, 0, viewport.Width, viewport.Height),
-                             Color.Black * alpha);
+                             Color.White * alpha);
 
             whiteout.End();
         }
