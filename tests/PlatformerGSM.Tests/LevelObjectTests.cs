@@ -12,12 +12,12 @@ using Xunit;
 namespace PlatformerGSM.Tests
 {
     /// <summary>
-    /// The slips of issue 7, each group through the game's own classes on a small level of its
-    /// own: ground row 7, subway row 13, a floor row 14 below it, and stairs tops ('S') on rows
+    /// Rules of the level's objects, each group through the game's own classes on a small level of
+    /// its own: ground row 7, subway row 13, a floor row 14 below it, and stairs tops ('S') on rows
     /// 6, 8 and 12.
     /// </summary>
     [Collection("game")]
-    public class SlipTests
+    public class LevelObjectTests
     {
         static readonly string[] Rows =
         {
@@ -27,9 +27,9 @@ namespace PlatformerGSM.Tests
             "........S...s.......", "####################", "####################",
         };
 
-        static SlipTests()
+        static LevelObjectTests()
         {
-            string folder = Path.Combine(AppContext.BaseDirectory, "Content", "Levels", "SlipTests");
+            string folder = Path.Combine(AppContext.BaseDirectory, "Content", "Levels", "LevelObjectTests");
             Directory.CreateDirectory(folder);
             File.WriteAllLines(Path.Combine(folder, "0.txt"), Rows);
             File.WriteAllLines(Path.Combine(folder, "1.txt"), Rows);
@@ -37,7 +37,7 @@ namespace PlatformerGSM.Tests
 
         static Level NewLevel(PlatformerGSMGame g)
         {
-            return new Level(g.Services, "SlipTests", 0, false, WorldMapConfiguration.HUBWORLD, new Rectangle(0, 0, 1280, 720), PlayerIndex.One);
+            return new Level(g.Services, "LevelObjectTests", 0, false, WorldMapConfiguration.HUBWORLD, new Rectangle(0, 0, 1280, 720), PlayerIndex.One);
         }
 
         /// <summary>Counts the eventFiring events a sender publishes while the action runs.</summary>
@@ -51,8 +51,8 @@ namespace PlatformerGSM.Tests
             return count;
         }
 
-        // Items 2, 3, 4: the player at the edge of a touch plate sets it off; a plate with no
-        // event id stays silent.
+        // The player at the edge of a touch plate sets it off; a plate with no event id stays
+        // silent.
         [Fact]
         public void TouchPlateFiresForThePlayerOnItOnlyWithAnId()
         {
@@ -70,8 +70,8 @@ namespace PlatformerGSM.Tests
             });
         }
 
-        // Items 1, 15, 16: a vehicle scheduled as a VEHICLE job is found on its cell, stays
-        // triggerable after that lookup, and lets each rider off once.
+        // A vehicle scheduled as a VEHICLE job is found on its cell, stays triggerable after that
+        // lookup, and lets each rider off once.
         [Fact]
         public void ScheduledVehicleIsFoundStaysTriggerableAndDropsEachRider()
         {
@@ -95,8 +95,8 @@ namespace PlatformerGSM.Tests
             });
         }
 
-        // Items 7, 8, 9, 10: tile lookups stay inside the grid and read the rows they mean; a
-        // dropped gem is picked up once, as itself.
+        // Tile lookups stay inside the grid and read the rows they mean; a dropped gem is picked up
+        // once, as itself.
         [Fact]
         public void LevelLookupsUseTheirRowsAndStayInsideTheGrid()
         {
@@ -118,31 +118,31 @@ namespace PlatformerGSM.Tests
             });
         }
 
-        // Items 6, 11: a spoiler carried on to the next level holds its own copy of its items and,
-        // having climbed the stairs, comes in on the ground row.
+        // A spoiler carried on to the next level holds its own copy of its items and, having
+        // climbed the stairs, comes in on the ground row.
         [Fact]
         public void SpoilerMovedToTheNextLevelKeepsItsRowAndCopiesItsItems()
         {
             GameDriver.On(g =>
             {
-                CityMap city = new CityMap(g.Services, 2, "SlipTests", null, WorldMapConfiguration.HUBWORLD, false, new Rectangle(0, 0, 1280, 720), PlayerIndex.One);
+                CityMap city = new CityMap(g.Services, 2, "LevelObjectTests", null, WorldMapConfiguration.HUBWORLD, false, new Rectangle(0, 0, 1280, 720), PlayerIndex.One);
                 Schedule schedule = new Schedule(2);
                 NPC walker = new NPC(city.setOfLevels[0], new Vector2(600, Level.SUBWAYLEVEL), "Ghost", 150f,
                     new GameScript(new List<ScriptAction> { new ScriptAction(Motion.CLIMBSTAIRS), new ScriptAction(Motion.MOVETO, new Vector2(1400, Level.GROUNDLEVEL)) }), TimeSpan.Zero);
                 Collectible mail = new Collectible(city.setOfLevels[0], Vector2.Zero, TypeOfObject.mail);
-                mail.SerialNumber = "slip";
+                mail.SerialNumber = "letter";
                 walker.objectHolding.Add(mail);
 
                 Spoiler moved = GameMoveToLevel.MoveToLevel(ref schedule, ref city, 1, new Vector2(600, Level.GROUNDLEVEL), 150f, walker);
 
                 Assert.Equal(Level.GROUNDLEVEL, moved.Position.Y);
-                Assert.Equal("slip", moved.objectHolding.Single().SerialNumber);
+                Assert.Equal("letter", moved.objectHolding.Single().SerialNumber);
                 Assert.NotSame(mail, moved.objectHolding.Single());
             });
         }
 
-        // Item 5: Michael Ibres's delivery moves him behind the vehicles. Building the world
-        // subscribes its levels and people to the router; the router is put back as it was after.
+        // Michael Ibres's delivery moves him behind the vehicles. Building the world subscribes its
+        // levels and people to the router; the router is put back as it was after.
         [Fact]
         public void CountryWorldIbresGoesBehindTheVehicles()
         {
@@ -167,8 +167,8 @@ namespace PlatformerGSM.Tests
             });
         }
 
-        // Items 12, 13, 14: a tooltip set hides the tip showing and can show again after a
-        // clear; each tooltip plays its own sound; the blank tooltip of the purchase popup works.
+        // A tooltip set hides the tip showing and can show again after a clear; each tooltip plays
+        // its own sound; the blank tooltip of the purchase popup works.
         [Fact]
         public void TooltipsHideShowAndSoundAsTheirOwn()
         {
@@ -176,7 +176,7 @@ namespace PlatformerGSM.Tests
             {
                 Level level = NewLevel(g);
                 Func<TOOLTIPTYPE, TOOLTIPTRIGGER, string, ToolTip> tip = (type, trigger, path) =>
-                    new ToolTip(TimeSpan.FromSeconds(5), "tip", type, trigger, level, "Slip", path, TOOLTIP_DIRECTION.DEFAULT);
+                    new ToolTip(TimeSpan.FromSeconds(5), "tip", type, trigger, level, "Tester", path, TOOLTIP_DIRECTION.DEFAULT);
                 ToolTip news = tip(TOOLTIPTYPE.NEWS, TOOLTIPTRIGGER.PROXIMITY_STARTED, "News/0");
                 ToolTipSet set = new ToolTipSet(level.Content);
                 set.add(tip(TOOLTIPTYPE.PERSONAL, TOOLTIPTRIGGER.CLICKED, "Default"));
