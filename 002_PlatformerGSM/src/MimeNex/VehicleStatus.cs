@@ -57,13 +57,13 @@ namespace MimeNex
         }
 
         // The constructor.
-        public VehicleStatus(Vector2 p1, int p2, ScriptAction p3, string s1, int v1)
+        public VehicleStatus(Vector2 startPosition, int startLevel, ScriptAction firstThingToDo, string spriteSetName, int id)
         {
-            position = p1;
-            currentLevel = p2;
-            myThingToDo = p3;
-            mySpriteSet = s1;
-            vehicleID = v1;
+            position = startPosition;
+            currentLevel = startLevel;
+            myThingToDo = firstThingToDo;
+            mySpriteSet = spriteSetName;
+            vehicleID = id;
             // Starts empty, so the add methods never see null.
             objectHolding = new List<Collectible>();
         }
