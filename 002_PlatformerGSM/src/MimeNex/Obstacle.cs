@@ -782,7 +782,7 @@ namespace MimeNex
                 {
                     // Each use lifts the held item 20 pixels. Once it rises to
                     // collectibleEscapeThreshold it is launched out to the left.
-                    displayingObjectSpriteOffset -= new Vector2(0, (int)20);
+                    displayingObjectSpriteOffset -= new Vector2(0, 20);
                     // With a start of -50 and a threshold of -80, the first use lifts the item to
                     // -70 and the second to -90, which launches it. Update pulls the offset back
                     // down between uses.

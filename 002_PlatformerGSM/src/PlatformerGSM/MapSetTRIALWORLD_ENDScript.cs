@@ -422,7 +422,7 @@ namespace PlatformerGSM
 			// the first increment is already seen. Each payment adds 1 and each finished
 			// performance subtracts 1, so the count reaches 2 only while both buskers are paid and
 			// still playing. With btT = harpT = 30, the two paid windows must overlap within 30 s.
-			addInCharacter.theScript.AddAction(new ScriptAction(Motion.ADD_A_TRIGGER_TO_FIRE_WHEN_COUNT_MATCHES, WAITING_FOR_THIS.EQUAL_TO_COUNT, 2, (int)30000111 ));
+			addInCharacter.theScript.AddAction(new ScriptAction(Motion.ADD_A_TRIGGER_TO_FIRE_WHEN_COUNT_MATCHES, WAITING_FOR_THIS.EQUAL_TO_COUNT, 2, 30000111 ));
 			addInCharacter.theScript.AddAction(new ScriptAction(Motion.TOOLTIP_SHOW, aToolTip));  	// tell the player
 			addInCharacter.theScript.AddAction(new ScriptAction(Motion.IDLE));                           // this guy is always idle
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.WAIT, TimeSpan.FromSeconds(50.0 )));      // wait a little bit
@@ -431,7 +431,7 @@ namespace PlatformerGSM
 			carrierReactionScript.AddAction(new ScriptAction(Motion.DISPLAY_OBJECT));
 			// The busker's trigger is cleared from the bomber after the first payment, so paying
 			// the same busker twice cannot push the count to 2 by itself.
-			carrierReactionScript.AddAction(new ScriptAction(Motion.CLEAR_A_TRIGGER_FROM_NPC, (int)3000102));
+			carrierReactionScript.AddAction(new ScriptAction(Motion.CLEAR_A_TRIGGER_FROM_NPC, 3000102));
 			theCity.setOfLevels[levelIndex].LoadThisSound("successfulChime");
 			carrierReactionScript.AddAction(new ScriptAction(Motion.PLAY_SOUND, "successfulChime"));
             // The increment comes after the trigger is cleared, so one payment adds exactly 1.
@@ -448,7 +448,7 @@ namespace PlatformerGSM
 			addInCharacter.AddReactionToEvent(3000102, carrierReactionScript); 
 			carrierReactionScript = new GameScript();
 			carrierReactionScript.AddAction(new ScriptAction(Motion.DISPLAY_OBJECT));
-			carrierReactionScript.AddAction(new ScriptAction(Motion.CLEAR_A_TRIGGER_FROM_NPC, (int)3000115));
+			carrierReactionScript.AddAction(new ScriptAction(Motion.CLEAR_A_TRIGGER_FROM_NPC, 3000115));
 			carrierReactionScript.AddAction(new ScriptAction(Motion.PLAY_SOUND, "successfulChime"));
             carrierReactionScript.AddAction(new ScriptAction(Motion.INCREMENT_COUNTER));
 			carrierReactionScript.AddAction(new ScriptAction(Motion.DEBUG_PRINT, "TERRORIST: HARPIST GOT MONEY"));
@@ -476,7 +476,7 @@ namespace PlatformerGSM
 			carrierReactionScript = new GameScript();
 			// Each end trigger is cleared after its first use, so a busker can lower the count
 			// only once.
-			carrierReactionScript.AddAction(new ScriptAction(Motion.CLEAR_A_TRIGGER_FROM_NPC, (int)30001023));
+			carrierReactionScript.AddAction(new ScriptAction(Motion.CLEAR_A_TRIGGER_FROM_NPC, 30001023));
 			carrierReactionScript.AddAction(new ScriptAction(Motion.DEBUG_PRINT, "JD DONE PLAYING" ));
             // This decrement undoes that busker's payment increment. A show that ends before the
             // other busker is paid keeps the count below 2.
@@ -484,7 +484,7 @@ namespace PlatformerGSM
 			carrierReactionScript.AddAction(new ScriptAction(Motion.IDLE));
 			addInCharacter.AddReactionToEvent(30001023, carrierReactionScript); 
 			carrierReactionScript = new GameScript();
-			carrierReactionScript.AddAction(new ScriptAction(Motion.CLEAR_A_TRIGGER_FROM_NPC, (int)300011503));
+			carrierReactionScript.AddAction(new ScriptAction(Motion.CLEAR_A_TRIGGER_FROM_NPC, 300011503));
 			carrierReactionScript.AddAction(new ScriptAction(Motion.DEBUG_PRINT, "HARP DONE PLAYING" ));
             carrierReactionScript.AddAction(new ScriptAction(Motion.DECREMENT_COUNTER));
 			carrierReactionScript.AddAction(new ScriptAction(Motion.IDLE));
@@ -764,7 +764,7 @@ namespace PlatformerGSM
 			//---------------- Final guy in 
 			GameScript sayByeScript = new GameScript();
 			addInCharacter = new NPC(theCity.setOfLevels[levelIndex],                  
-			     new Vector2((float)960,(float)Level.SUBWAYLEVEL-25), 
+			     new Vector2(960,(float)Level.SUBWAYLEVEL-25), 
                  "Ghost",                                  // the texture for the Person
                  150.0f,                                 // will run at 150 pixels/sec
                  new GameScript(new List<ScriptAction>()),							// that's where the actions come in.
