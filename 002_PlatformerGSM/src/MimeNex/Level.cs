@@ -716,8 +716,7 @@ namespace MimeNex
                 {
                     if (npc.collidesWith(personDoingTheGetting))
                     {
-                        Collectible thisCollectible = npc.takeObjectHolding();
-                        return thisCollectible;
+                        return npc.takeObjectHolding();
                     }
                 }
             }
@@ -848,24 +847,24 @@ namespace MimeNex
 
         public void movePlayerToGroundLeftCorner()
         {
-            // One tile in from the left on the ground row. The subway variants use 624, and the
-            // right-hand ones stop one tile short of the right edge.
-            player.Position = new Vector2(64, 336);
+            // One tile in from the left on the ground row. The right-hand variants stop one tile
+            // short of the right edge.
+            player.Position = new Vector2(SCREENEDGE, GROUNDLEVEL);
         }
 
         public void movePlayerToGroundRightCorner()
         {
-            player.Position = new Vector2(rightSide - Level.SCREENEDGE, 336);
+            player.Position = new Vector2(rightSide - Level.SCREENEDGE, GROUNDLEVEL);
         }
 
         public void movePlayerToSubLeftCorner()
         {
-            player.Position = new Vector2(64, 624);
+            player.Position = new Vector2(SCREENEDGE, SUBWAYLEVEL);
         }
 
         public void movePlayerToSubRightCorner()
         {
-            player.Position = new Vector2(rightSide - Level.SCREENEDGE, 624);
+            player.Position = new Vector2(rightSide - Level.SCREENEDGE, SUBWAYLEVEL);
         }
 
         public void movePlayerTo(Vector2 newPosition)
