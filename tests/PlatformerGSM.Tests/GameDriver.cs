@@ -108,6 +108,14 @@ namespace PlatformerGSM.Tests
         }
 
         /// <summary>
+        /// The entries of a menu screen.
+        /// </summary>
+        public static IList<MenuEntry> Entries(MenuScreen menu)
+        {
+            return On(g => (IList<MenuEntry>)typeof(MenuScreen).GetProperty("MenuEntries", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(menu));
+        }
+
+        /// <summary>
         /// The level the gameplay screen is playing.
         /// </summary>
         public static Level LevelOf(GameplayScreen screen)

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Microsoft.Xna.Framework.Audio;
@@ -81,7 +82,10 @@ namespace PlatformerGSM.Tests
         public void ControlsAndCreditsOpenAndCloseWithEscape()
         {
             MenuScreenOpen(2);
-            GameDriver.WaitFor<ControlsMenuScreen>();
+            // The joystick list and the keyboard list each open with their heading.
+            IList<MenuEntry> controls = GameDriver.Entries(GameDriver.WaitFor<ControlsMenuScreen>());
+            Assert.Equal("Joystick controls:", controls[0].Text);
+            Assert.Equal("Keyboard controls:", controls[5].Text);
             GameDriver.Press(Keys.Escape);
             GameDriver.WaitFor<MainMenuScreen>();
 

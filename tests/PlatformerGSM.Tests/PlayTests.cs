@@ -133,7 +133,11 @@ namespace PlatformerGSM.Tests
                 Press(Keys.Escape);
                 WaitFor<PauseMenuScreen>();
                 Type(Keys.Down, Keys.Down, Keys.Enter);
-                WaitFor<ControllerScreen>();
+                // Its two lists are shown a line a control, the second below the first.
+                IList<MenuEntry> lists = Entries(WaitFor<ControllerScreen>());
+                Frames(2);
+                Assert.StartsWith("Joystick controls\nJump: A\n", lists[0].Text);
+                Assert.True(lists[0].Position.Y + On(_ => _.screenManager.Font.MeasureString(lists[0].Text).Y) <= lists[1].Position.Y);
                 Press(Keys.Escape);
                 WaitFor<PauseMenuScreen>();
                 Type(Keys.Up, Keys.Up, Keys.Up, Keys.Enter);    // resume
@@ -213,17 +217,17 @@ namespace PlatformerGSM.Tests
         }
 
         [Fact]
-        public void HoldingZInTheCitySpeedsTimeThroughTheRefractionAndReleasingSlowsIt()
+        public void HoldingZSpeedsTheCountdownThroughTheRefractionReleasingSlowsItAndTheHubKeepsItsPace()
         {
             try
             {
-                GameplayScreen g = Play(true);
-                Door(g, 6, 392, Subway, CITYWORLD);
+                GameplayScreen g = Play(false);
                 Effect fx = Field<Effect>(g, "refractionEffect");
                 SoundEffectInstance tape = Field<SoundEffectInstance>(g, "tapeFastInstance");
                 Vector2 scroll = On(_ => fx.Parameters["DisplacementScroll"].GetValueVector2());
-                On(_ => ((List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic)
-                    .GetValue(null)).Add(Keys.Z));  // kept down
+                Action keepZDown = () => On(_ => ((List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic)
+                    .GetValue(null)).Add(Keys.Z));
+                keepZDown();
                 Frames(10);
                 TimeSpan t = g.TimeRemaining;
                 Frames(12);
@@ -236,8 +240,30 @@ namespace PlatformerGSM.Tests
                 Frames(2);
                 Assert.Equal(1, g.worldSpeed);
                 Assert.NotEqual(SoundState.Playing, tape.State);
+
+                // The hub has no countdown, so its time can't be sped.
+                g = Play(true);
+                keepZDown();
+                Frames(10);
+                Assert.Equal(1, g.worldSpeed);
             }
             finally { Hold(0); Trial(); }
+        }
+
+        // The rumble of the end of the world times out even after a fast-forward rumble, which
+        // loops.
+        [Fact]
+        public void EndOfTheWorldRumbleTimesOutAfterALoopingOne()
+        {
+            On(_ =>
+            {
+                Rumble rumble = new Rumble();
+                rumble.Rumble_FFTape(PlayerIndex.One);
+                rumble.Rumble_Killed(PlayerIndex.One);
+                rumble.Update(2.5f, PlayerIndex.One);
+                rumble.Update(0.1f, PlayerIndex.One);
+                Assert.False(Field<bool>(rumble, "enableRumble"));
+            });
         }
 
         [Fact]

@@ -245,11 +245,10 @@ namespace GameStateManagement
                 {
                     icon = toolTipButton;
                 }
+                // Advanced once per Draw, so every icon pops in at the same size.
+                tooltipBubbleAnimationProgress = magicBounce(tooltipBubbleAnimationTarget, tooltipBubbleAnimationProgress);
                 for (int i = 0; i < this.ToolTipCount; i++)
                 {
-                    // Advanced once per icon, so N tooltips move it N steps per frame. While
-                    // growing, each later icon is drawn slightly larger.
-                    tooltipBubbleAnimationProgress = magicBounce(tooltipBubbleAnimationTarget, tooltipBubbleAnimationProgress);
                     // Each icon is offset 10 pixels right and 6 up from the previous one, at a
                     // layer depth 0.01 lower. The origin always uses the plain icon's size.
                     spriteBatch.Draw(icon, new Vector2(position.X + (10 * i), (position.Y - (frameHeight + 30)) - 6 * i), null, Color.White, 0f, new Vector2((float)toolTipButton.Width / 2, (float)toolTipButton.Height / 2), tooltipBubbleAnimationProgress, SpriteEffects.None, placeOnStage - 0.01f * (i));

@@ -69,19 +69,19 @@ namespace MimeNex
         }
 
         /// <summary>
-        /// Freezes on the frame after the one given: looping with 4 frames, frameToPause 3 shows
-        /// frame 0. A non-looping animation is not frozen; frameIndex is moved and clamped to the
-        /// last frame instead.
+        /// Freezes on the frame given: looping with 4 frames, frameToPause 5 shows frame 1. A
+        /// non-looping animation is not frozen; frameIndex is moved and clamped to the last frame
+        /// instead.
         /// </summary>
         public void freezeOnFrame(int frameToPause)
         {
             if (Animation.IsLooping && Animation.FrameCount != 0)
             {
-                freezeFrame = (frameToPause + 1) % Animation.FrameCount;
+                freezeFrame = frameToPause % Animation.FrameCount;
             }
             else
             {
-                frameIndex = Math.Min(frameToPause + 1, Animation.FrameCount - 1);
+                frameIndex = Math.Min(frameToPause, Animation.FrameCount - 1);
             }
 
         }

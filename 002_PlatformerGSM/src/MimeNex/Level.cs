@@ -1674,9 +1674,8 @@ namespace MimeNex
             // four steps, at 0, 0.25, 0.5 and 0.75.
             while (startingSec < finalSec)
             {
-                // updatePlayer is true here, so enemies can kill the player and collectibles can
-                // be picked up during the catch-up.
-                UpdateOneClick(frame, startingSec, true);
+                // Player collisions are off: the catch-up moves the level, not the player.
+                UpdateOneClick(frame, startingSec, false);
                 startingSec += frame;
                 doorNumber++;
 
@@ -1940,10 +1939,10 @@ namespace MimeNex
                 {
                     foreach (Collectible object_held in enemy.objectHolding)
                     {
-                        // A held bomb counts unless it is both collected and collected this round.
+                        // A held bomb counts unless it was collected, in this round or an earlier one.
                         if ((object_held.TheObjectType == TypeOfObject.aBomb ||
                             object_held.TheObjectType == TypeOfObject.aBombBag || object_held.TheObjectType == TypeOfObject.aTrashCanWithBomb || object_held.TheObjectType == TypeOfObject.garbageBagBomb) &&
-                            (!object_held.WasCollected || !object_held.WasCollectedThisRound))
+                            (!object_held.WasCollected && !object_held.WasCollectedThisRound))
                             {
                                 numberOfHeldBombs++;
                             }

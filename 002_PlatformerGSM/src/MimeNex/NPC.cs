@@ -1363,8 +1363,8 @@ namespace MimeNex
         
  
         /// <summary>
-        /// walking_holding plays the plain hold animation here, while MOVETO plays walkHold for the
-        /// same state.
+        /// Plays the animation that goes with the action; walking_holding plays walkHold, as MOVETO
+        /// does.
         /// </summary>
         public void playAnimationBasedOnActionPerforming(CurrentSpoilerAction actionToPerform)
         {
@@ -1398,7 +1398,7 @@ namespace MimeNex
                     }
                 case CurrentSpoilerAction.walking_holding:
                     {
-                        sprite.PlayAnimation(holdAnimation);
+                        sprite.PlayAnimation(walkHold);
                         break;
                     }
                 case CurrentSpoilerAction.dancing:

@@ -153,13 +153,14 @@ namespace MimeNex
 				switch (myLocation)
 				{
 					case (PlatformerGSM.StageLocation.PLAYER_ONPLATFORM):
-						// These are sprite layer depths. ONPLATFORM sits 0.001 past the hero's
-						// platform layer, and the hero's stair layer equals ONSTAIRS.
-						return 0.40f;
+						// These are sprite layer depths. The hero's platform layer sits 0.001 past
+						// ONPLATFORM, so he is drawn in front of the NPCs; his stair layer equals
+						// ONSTAIRS.
+						return 0.401f;
 					case (PlatformerGSM.StageLocation.PLAYER_ONSTAIRS):
 						return 0.09f;
 					case (PlatformerGSM.StageLocation.ONPLATFORM):
-						return 0.401f;
+						return 0.40f;
 					case (PlatformerGSM.StageLocation.ONSTAIRS):
 						return 0.09f;
 					case (PlatformerGSM.StageLocation.BEHIND_VEHICLES):

@@ -1043,8 +1043,7 @@ namespace MimeNex
             }else
             if (thingWaiting == WAITING_FOR_THIS.MORE_THAN_ONE_BOMB)
             {
-                // Despite the enum name, one found bomb is enough to fire.
-                if (PlatformerGSM.GameplayScreen.GAME_STATS.numBombsFoundInMap(worldWaitingFor) > 0)
+                if (PlatformerGSM.GameplayScreen.GAME_STATS.numBombsFoundInMap(worldWaitingFor) > 1)
                 {
                     EventRouter.Publish(PlatformerGSM.LevelEvent.eventFiring, this, sendingEventId);
                     hasBeenTriggered = true;

@@ -56,10 +56,9 @@ namespace PlatformerGSM
 
 
             MenuEntry cancelMenuEntry = new MenuEntry("Back");
-            // The entry texts are joined with no separators, so each runs together on one line;
-            // the newline-formatted messages above are kept only as fields.
-            MenuEntry joyControlsEntry = new MenuEntry("Joystick controls" + "Jump: A" + "Use: X" + "Fast Forward: RB or RT");
-            MenuEntry keyControlsEntry = new MenuEntry("Keyboard controls" + "Jump: Space" + "Use: Ctrl" + "Fast Forward: Z");
+            // Each list is one entry of several lines.
+            MenuEntry joyControlsEntry = new MenuEntry(joyControlMessage);
+            MenuEntry keyControlsEntry = new MenuEntry(keyControlMessage);
             cancelMenuEntry.Selected += goBack;
 
             // Absolute pixel positions, placed 200 pixels apart vertically.
@@ -100,6 +99,14 @@ namespace PlatformerGSM
         }
 
         #endregion
+
+        /// <summary>
+        /// The entries keep the positions set in the constructor, far enough apart for the
+        /// several-line lists.
+        /// </summary>
+        protected override void UpdateMenuEntryLocations()
+        {
+        }
 
         #region Handle Input
         /// <summary>

@@ -8,8 +8,7 @@ using MimeNex;
 namespace PlatformerGSM
 {
     /// <summary>
-    /// The joystick title is created but never added to the menu, so only the keyboard list gets a
-    /// heading.
+    /// The joystick list and, on the PC, the keyboard list each open with their own heading.
     /// </summary>
     class ControlsMenuScreen : MenuScreen
     {
@@ -59,6 +58,7 @@ namespace PlatformerGSM
 
 
             // Add entries to the menu.
+            MenuEntries.Add(joystickTitle);
             MenuEntries.Add(joyJumpMenuEntry);
             MenuEntries.Add(joyUseMenuEntry);
             MenuEntries.Add(joyMapMenuEntry);

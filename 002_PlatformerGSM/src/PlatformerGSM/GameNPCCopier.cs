@@ -34,8 +34,7 @@ namespace PlatformerGSM
             spoiler.Name = source.Name;
             spoiler.wasTriggered = source.wasTriggered;
 
-            // Carried items are copied through GameCollectibleCopier, unlike riders, which are
-            // copied by CloneList below.
+            // Carried items are copied through GameCollectibleCopier, riders by CloneList below.
             spoiler.objectHolding = GameCollectibleCopier.CloneList(source.objectHolding);
             spoiler.tentativeObjectHolding = GameCollectibleCopier.CloneList(source.tentativeObjectHolding);
 
@@ -45,9 +44,8 @@ namespace PlatformerGSM
             return spoiler;
         }
         /// <summary>
-        /// Copies only the list, not the riders: the new list holds the same NPC objects, so
-        /// changing a rider through the copy also changes it in the source. A null list throws in
-        /// the foreach.
+        /// The new list holds a Clone of each rider, so changing a rider through either list leaves
+        /// the other alone. A null list throws in the foreach.
         /// </summary>
         public static List<NPC> CloneList(List<NPC> source)
         {
@@ -55,7 +53,7 @@ namespace PlatformerGSM
 
             foreach(NPC s in source)
             {
-                output.Add(s);
+                output.Add((NPC)Clone(s));
             }
 
             return output;

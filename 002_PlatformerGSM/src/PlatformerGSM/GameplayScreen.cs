@@ -738,10 +738,9 @@ namespace PlatformerGSM
                 }
 
                 //TIME BEHAVIOR
-                if (level.levelWorldMapConfig == WorldMapConfiguration.CITYWORLD)
                 {
-                    // Time control exists only in the city world. Elsewhere worldSpeed keeps the
-                    // value taken from the world rules.
+                    // Every world reads time control; where time can't change (NOLIMIT) the speed
+                    // stays 1 and a release plays the broken click.
                     speedUpOldState = speedUpNewState;
                     // Z or the right shoulder. Comparing the old and new states gives press and
                     // release edges.

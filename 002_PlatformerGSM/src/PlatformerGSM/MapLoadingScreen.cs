@@ -124,10 +124,9 @@ namespace PlatformerGSM
             Viewport viewport = ScreenManager.GraphicsDevice.Viewport;
             Vector2 viewportSize = new Vector2(viewport.Width, viewport.Height);
             Vector2 textSize = font.MeasureString(message);
-            // This places the text two thirds of the way into the free space, below and right of
-            // centre. For example, a 1280x720 viewport and 300x40 text give (980, 680) / 3 * 2 =
-            // (653, 453).
-            Vector2 textPosition = (viewportSize - textSize) / 3 * 2;
+            // Half the free space on each side. For example, a 1280x720 viewport and 300x40 text
+            // give (980, 680) / 2 = (490, 340).
+            Vector2 textPosition = (viewportSize - textSize) / 2;
 
             //the rect
             Rectangle gsmRect = new Rectangle(
@@ -144,8 +143,8 @@ namespace PlatformerGSM
             // Begin spriteBatch and draw stuff.
             spriteBatch.Begin();
             spriteBatch.Draw(gradientTexture, gsmRect, rectColor);
-            // The icon's x is one third of the free width, which is half the text's offset. It
-            // sits 40 px above the text, level with the top of the band.
+            // The icon's x is one third of the free width, left of the centred text. It sits 40 px
+            // above the text, level with the top of the band.
             spriteBatch.Draw(icon, new Vector2((viewportSize.X - textSize.X)/3, textPosition.Y-40), Color.White);
             spriteBatch.DrawString(font, message, textPosition, color);
 

@@ -281,9 +281,7 @@ namespace PlatformerGSM
             addInStimulus.AddAction(new ScriptAction(Motion.MOVETO, new Vector2(995, Level.GROUNDLEVEL)));
             addInStimulus.AddAction(new ScriptAction(Motion.IDLE));
             addInStimulus.AddAction(new ScriptAction(Motion.WAIT, new TimeSpan(0, 0, secondAction)));
-            // This return x is 704, not the start x of 832, so this NPC ends up somewhere other
-            // than where it began.
-            addInStimulus.AddAction(new ScriptAction(Motion.MOVETO, new Vector2(704, Level.GROUNDLEVEL)));
+            addInStimulus.AddAction(new ScriptAction(Motion.MOVETO, new Vector2(832, Level.GROUNDLEVEL)));
             addInStimulus.AddAction(new ScriptAction(Motion.IDLE));
 
             addInCharacter.AddReactionToEvent(3000115, addInStimulus);
@@ -601,8 +599,7 @@ namespace PlatformerGSM
 
             theLevelIndex = 1;
 
-            // This level reuses the tempActions list from the last Level 0 NPC instead of creating
-            // a new one.
+            tempActions = new List<ScriptAction>();
             addInCharacter = new NPC(theCity.setOfLevels[theLevelIndex], new Vector2(128, Level.SUBWAYLEVEL - 48), "Ghost", 150f, new GameScript(tempActions), new TimeSpan(0, 0, 0));
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.SET_A_CHECKPOINT));
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.IDLE));
@@ -613,6 +610,7 @@ namespace PlatformerGSM
 
             theLevelIndex = 2;
 
+            tempActions = new List<ScriptAction>();
             addInCharacter = new NPC(theCity.setOfLevels[theLevelIndex], new Vector2(128, Level.SUBWAYLEVEL - 48), "Ghost", 150f, new GameScript(tempActions), new TimeSpan(0, 0, 0));
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.SET_A_CHECKPOINT));
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.IDLE));
@@ -897,6 +895,7 @@ namespace PlatformerGSM
 
             theLevelIndex = 3;
 
+            tempActions = new List<ScriptAction>();
             addInCharacter = new NPC(theCity.setOfLevels[theLevelIndex], new Vector2(128, Level.GROUNDLEVEL - 48), "Ghost", 150f, new GameScript(tempActions), new TimeSpan(0, 0, 0));
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.SET_A_CHECKPOINT));
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.IDLE));
@@ -1263,6 +1262,7 @@ namespace PlatformerGSM
 
             // LEVEL 4
             theLevelIndex = 4;
+            tempActions = new List<ScriptAction>();
             addInCharacter = new NPC(theCity.setOfLevels[theLevelIndex], new Vector2(64, Level.SUBWAYLEVEL - 48), "Ghost", 150f, new GameScript(tempActions), new TimeSpan(0, 0, 0));
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.SET_A_CHECKPOINT));
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.IDLE));
@@ -1278,6 +1278,7 @@ namespace PlatformerGSM
             theScript.AddTodo(new Todo(new TimeSpan(0, 0, 0), theLevelIndex, Job.OBSTACLE, addInObstacle));
 
             theLevelIndex = 5;
+            tempActions = new List<ScriptAction>();
             addInCharacter = new NPC(theCity.setOfLevels[theLevelIndex], new Vector2(64, Level.SUBWAYLEVEL - 48), "Ghost", 150f, new GameScript(tempActions), new TimeSpan(0, 0, 0));
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.SET_A_CHECKPOINT));
             addInCharacter.theScript.AddAction(new ScriptAction(Motion.IDLE));

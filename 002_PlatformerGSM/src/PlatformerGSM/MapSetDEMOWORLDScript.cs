@@ -165,8 +165,7 @@ namespace PlatformerGSM
             addInVehicle = new Vehicle(theDemo.setOfLevels[mapToStartOn], new Vector2(-155f, (float)Level.SUBWAYLEVEL), "ACar", false, 200f, new GameScript(tempActions), TimeSpan.FromSeconds(0));
             addInVehicle.Name = "A van";
             addInVehicle.theScript.AddAction(new ScriptAction(Motion.WAIT, TimeSpan.FromSeconds(28)));
-            // The target here is 768 - 1550 = -782, which lies left of the start at -155.
-            addInVehicle.theScript.AddAction(new ScriptAction(Motion.RUNTO, new Vector2(stopPosition - 1550f, (float)Level.SUBWAYLEVEL), 400f));
+            addInVehicle.theScript.AddAction(new ScriptAction(Motion.RUNTO, new Vector2(stopPosition - 620f, (float)Level.SUBWAYLEVEL), 400f));
             addInVehicle.theScript.AddAction(new ScriptAction(Motion.WAIT, TimeSpan.FromSeconds(5.75)));
             addInVehicle.theScript.AddAction(new ScriptAction(Motion.RUNTO, new Vector2(theDemo.setOfLevels[mapToStartOn].pixelLevelWidth + addInVehicle.spoilerWidth, (float)Level.SUBWAYLEVEL), 400f));
             addInVehicle.theScript.AddAction(new ScriptAction(Motion.WAIT, TimeSpan.FromMinutes(3)));

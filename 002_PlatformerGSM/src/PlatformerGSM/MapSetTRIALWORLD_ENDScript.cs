@@ -185,8 +185,7 @@ namespace PlatformerGSM
 			    //----- we just used that guy's brain a bit, get a new one ------------------------------
 			tempActions = new List<ScriptAction>();
 			// The crowd NPCs each keep a fixed home x. They walk to a spot near the busker on his
-			// trigger, wait btT or harpT, then return. A home x that disagrees with the start
-			// position leaves the NPC at the new spot after the first show.
+			// trigger, wait btT or harpT, then return to it.
 			addInCharacter = new NPC(theCity.setOfLevels[levelIndex],                   // the level that the Person should live on
 				new Vector2(448, (float)(Level.GROUNDLEVEL)),						    // the default position of the Person
 				"MonsterA",                                  // the texture for the Person
@@ -389,7 +388,7 @@ namespace PlatformerGSM
 			reactionScript.AddAction(new ScriptAction(Motion.MOVETO, new Vector2(995, (float)(Level.GROUNDLEVEL)) ) );  // walk over to the guy	
 			reactionScript.AddAction(new ScriptAction(Motion.IDLE));  
 			reactionScript.AddAction(new ScriptAction(Motion.WAIT, TimeSpan.FromSeconds(harpT)));  // wait a little more			
-			reactionScript.AddAction(new ScriptAction(Motion.MOVETO, new Vector2(704, (float)(Level.GROUNDLEVEL)) ) );  // walk back	
+			reactionScript.AddAction(new ScriptAction(Motion.MOVETO, new Vector2(832, (float)(Level.GROUNDLEVEL)) ) );  // walk back	
 			reactionScript.AddAction(new ScriptAction(Motion.IDLE));  
 			addInCharacter.AddReactionToEvent(3000115, reactionScript);
 			theScript.AddTodo( new Todo(addInCharacter.startTime, levelIndex, Job.NPC, addInCharacter) );  // all NPCs start right away and stay on the same floor.    

@@ -105,8 +105,7 @@ namespace PlatformerGSM
             // Goes between 0 and 2 at 6 radians per second, which is about one pulse a second.
             float pulsate = (float)Math.Sin(time * 6) + 1;
 
-            // Only selected entries pulse, up to 10% larger. The scale is worked out but the text
-            // is drawn at 1.0.
+            // Only selected entries pulse, up to 10% larger.
             float scale = 1 + pulsate * 0.05f * selectionFade;
 
             // Modify the alpha to fade text out during transitions.
@@ -120,7 +119,7 @@ namespace PlatformerGSM
             Vector2 origin = new Vector2(0, font.LineSpacing / 2);
 
             spriteBatch.DrawString(font, text, position, color, 0, origin,
-                                   1.0f, SpriteEffects.None, 0);
+                                   scale, SpriteEffects.None, 0);
 
         }
 

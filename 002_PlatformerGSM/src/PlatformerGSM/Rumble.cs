@@ -98,10 +98,9 @@ namespace PlatformerGSM
         //The rumble effect for killing character.
         public void Rumble_Killed(PlayerIndex playerIndex)
         {
-            // Leaves isLooped as the last effect set it, so after a looped effect this rumble does
-            // not time out.
             rumbleTimer = 2.0f;
             enableRumble = true;
+            isLooped = false;
 
             GamePad.SetVibration(playerIndex, 0.75f, 0.75f);
         }
