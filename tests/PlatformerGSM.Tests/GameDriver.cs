@@ -153,7 +153,7 @@ namespace PlatformerGSM.Tests
         /// The keyboard the game reads: MonoGame's own list of keys down, which SDL's key events
         /// would fill (no window events are pumped when frames are run one by one).
         /// </summary>
-        static List<Keys> KeysDown()
+        public static List<Keys> KeysDown()
         {
             return (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
         }

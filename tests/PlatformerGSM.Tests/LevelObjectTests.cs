@@ -282,7 +282,7 @@ namespace PlatformerGSM.Tests
                 ToolTipSet set = new ToolTipSet(level.Content);
                 set.add(tip(TOOLTIPTYPE.PERSONAL, TOOLTIPTRIGGER.CLICKED, "Default"));
                 set.add(tip(TOOLTIPTYPE.PERSONAL, TOOLTIPTRIGGER.CLICKED, "Default"));
-                SpriteBatch batch = new SpriteBatch(g.GraphicsDevice);
+                using SpriteBatch batch = new SpriteBatch(g.GraphicsDevice);
                 Action<bool> draw = near =>
                 {
                     batch.Begin();
@@ -308,7 +308,6 @@ namespace PlatformerGSM.Tests
                 set.clear();
                 set.add(news);
                 draw(false);
-                batch.Dispose();
 
                 ToolTip blank = new ToolTip();
                 TooltipScreen popup = new TooltipScreen(blank, "You do not have the permissions to purchase this game.", blank.SpritePath);

@@ -225,8 +225,7 @@ namespace PlatformerGSM.Tests
                 Effect fx = Field<Effect>(g, "refractionEffect");
                 SoundEffectInstance tape = Field<SoundEffectInstance>(g, "tapeFastInstance");
                 Vector2 scroll = On(_ => fx.Parameters["DisplacementScroll"].GetValueVector2());
-                Action keepZDown = () => On(_ => ((List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.Static | BindingFlags.NonPublic)
-                    .GetValue(null)).Add(Keys.Z));
+                Action keepZDown = () => On(_ => KeysDown().Add(Keys.Z));
                 keepZDown();
                 Frames(10);
                 TimeSpan t = g.TimeRemaining;
