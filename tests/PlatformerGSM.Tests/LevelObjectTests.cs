@@ -13,17 +13,17 @@ namespace PlatformerGSM.Tests
 {
     /// <summary>
     /// Rules of the level's objects, each group through the game's own classes on a small level of
-    /// its own: ground row 7, subway row 13, a floor row 14 below it, and stairs tops ('S') on rows
-    /// 6, 8 and 12.
+    /// its own: ground row 7, subway row 13, a floor row 14 below it, stairs tops ('S') on rows
+    /// 6, 8 and 12, and gems ('G') in column 15 on rows 2 and 11.
     /// </summary>
     [Collection("game")]
     public class LevelObjectTests
     {
         static readonly string[] Rows =
         {
-            "....................", "....................", "....................", "....................",
+            "....................", "....................", "...............G....", "....................",
             "....................", "....................", "..........S.........", "####################",
-            "..S.................", "....................", "....................", "....................",
+            "..S.................", "....................", "....................", "...............G....",
             "........S...s.......", "####################", "####################",
         };
 
@@ -166,7 +166,8 @@ namespace PlatformerGSM.Tests
         }
 
         // Tile lookups stay inside the grid and read the rows they mean; a dropped gem is picked up
-        // once, as itself.
+        // once, as itself, and its circle meets a rectangle round its centre; the map's gems of one
+        // column, fallen onto the street and the subway floor, are each taken from their own tile.
         [Fact]
         public void LevelLookupsUseTheirRowsAndStayInsideTheGrid()
         {
@@ -185,6 +186,11 @@ namespace PlatformerGSM.Tests
                 level.DropObjectAt(5, 5, gem);
                 Assert.Same(gem, level.GetObjectAt(5, 5, null));
                 Assert.Null(level.GetObjectAt(5, 5, null));
+                Assert.True(gem.BoundingCircle.Intersects(new Rectangle((int)gem.Position.X - 8, (int)gem.Position.Y - 8, 16, 16)));
+
+                WithEmptySchedule(() => level.UpdateToCurrentTime(0, 1f, 1 / 60.0));
+                Assert.Equal(12, level.GetObjectAt(15, 11, null).TileYPosition);
+                Assert.Equal(6, level.GetObjectAt(15, 2, null).TileYPosition);
             });
         }
 

@@ -14,8 +14,8 @@ namespace MimeNex
         }
 
         /// <summary>
-        /// Both tests are strict. A centre inside or on the rectangle gives distance 0 and returns
-        /// false, as does a point exactly Radius away.
+        /// A centre inside or on the rectangle gives distance 0, an intersection. The test is
+        /// strict: a rectangle exactly Radius away does not intersect.
         /// </summary>
         public bool Intersects(Rectangle rectangle)
         {
@@ -30,8 +30,7 @@ namespace MimeNex
 
             var distanceSquared = differenceBetweenClosestAndCenter.LengthSquared();
 
-            return distanceSquared > 0 &&
-                   distanceSquared < (Radius * Radius);
+            return distanceSquared < (Radius * Radius);
         }
     }
 }

@@ -677,8 +677,7 @@ namespace MimeNex
             else if (tileX < 20 && tiles[tileX,tileY].TileFormat == TileType.Collectable)
             {
                 // Tile checks run only for columns 0 to 19; further right the lists are searched
-                // directly. The tile is emptied before the list removal, which matches by column
-                // only.
+                // directly. The tile is emptied before the list removal.
                 tiles[tileX, tileY].TileFormat = TileType.Null;
                 return removeObjectFromList(tileX, tileY);
             }
@@ -761,12 +760,12 @@ namespace MimeNex
         {
             Collectible thisCollectible;
 
-            // Matches on column alone, so the first gem in that column is removed whatever its
-            // row; bombs are tried only if no gem matches.
+            // A map's item falls from its tile onto the floor below, so the first item in the
+            // column at or below the tile's row is taken; bombs are tried only if no gem matches.
             foreach (Collectible gem in gems)
             {
                 thisCollectible = gem;
-                if (thisCollectible.TileXPosition == tileX )
+                if (thisCollectible.TileXPosition == tileX && thisCollectible.TileYPosition >= tileY)
                 {
                     gems.RemoveAt(gems.IndexOf(thisCollectible));
                     return thisCollectible;
@@ -776,7 +775,7 @@ namespace MimeNex
             foreach (Collectible bomb in bombs)
             {
                 thisCollectible = bomb;
-                if (thisCollectible.TileXPosition == tileX)
+                if (thisCollectible.TileXPosition == tileX && thisCollectible.TileYPosition >= tileY)
                 {
                     bombs.RemoveAt(bombs.IndexOf(thisCollectible));
                     return thisCollectible;
